@@ -1,0 +1,19 @@
+using System;
+using System.Windows.Forms;
+
+namespace eCommLib
+{
+    internal static class Program
+    {
+        /// <summary>
+        /// The main entry point for the application.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            // Must run before any window is created, or it throws.
+            Application.SetCompatibleTextRenderingDefault(false);
+        }
+    }
+}
