@@ -4,6 +4,7 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Threading.Tasks;
 using System.Windows;
+using eCommLib.Classes;
 using eCommLib.RestClasses;
 using Newtonsoft.Json;
 

@@ -1,6 +1,6 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using RestClasses;
+using eCommLib.RestClasses;
 using System;
 using System.Linq;
 using System.Net.Http;
