@@ -777,11 +777,14 @@ namespace eCommLib
 	}
 
 	/// <summary>
-	/// Read-only subset of dbo.Inventory, like BranchInventoryOnly: no key, so it is queried but never submitted.
+	/// Read-only subset of dbo.Inventory, like BranchInventoryOnly. It carries the key only because
+	/// BranchConnection.InventoryOnlies needs an entity at its other end; nothing submits it.
 	/// </summary>
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.Inventory")]
 	public class InventoryOnly
 	{
+		
+		private int _ID;
 		
 		private string _ItemCode;
 		
@@ -802,6 +805,22 @@ namespace eCommLib
 		public InventoryOnly()
 		{
 			this._BranchConnection = default(EntityRef<BranchConnection>);
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
+		public int ID
+		{
+			get
+			{
+				return this._ID;
+			}
+			set
+			{
+				if ((this._ID != value))
+				{
+					this._ID = value;
+				}
+			}
 		}
 		
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ItemCode", DbType="NVarChar(50) NOT NULL", CanBeNull=false)]

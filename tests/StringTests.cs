@@ -37,7 +37,13 @@ public class StringTests
     public void EncodeAndDecode()
     {
         Assert.Equal("a%20b%26c", clsStringProcessing.EncodeUrlSpecialCharacters("a b&c"));
-        Assert.Equal("Tom & \"Jerry\"", clsStringProcessing.DecodeHtmlEntities("Tom &amp; &quot;Jerry&quot;"));
+        // Under Mono, HttpUtility puts System.Web's configuration system in place of the
+        // application's, which hides App.config's connection strings from the tests that follow;
+        // so the decode runs in an AppDomain of its own.
+        var domain = AppDomain.CreateDomain("decode", null, AppDomain.CurrentDomain.SetupInformation);
+        domain.DoCallBack(() => AppDomain.CurrentDomain.SetData("r", clsStringProcessing.DecodeHtmlEntities("Tom &amp; &quot;Jerry&quot;")));
+        Assert.Equal("Tom & \"Jerry\"", domain.GetData("r"));
+        AppDomain.Unload(domain);
     }
 
     [Fact]

@@ -1,0 +1,36 @@
+-- Schema of the eCommSitesConfig database in SQL Server's dialect: the tables and columns that eCommLib's
+-- mapped classes and raw SQL use.
+
+CREATE TABLE [dbo].[SiteUrls] (
+    [id] Int NOT NULL IDENTITY(1,1),
+    [Name] NVarChar(MAX) NOT NULL,
+    [ElmeRoConnString] NVarChar(MAX) NOT NULL,
+    [RenrovanCommConnString] NVarChar(MAX) NOT NULL,
+    [ApiKey] NVarChar(50) NOT NULL,
+    [ProductURL] NVarChar(MAX) NOT NULL,
+    [OrderURL] NVarChar(MAX) NOT NULL,
+    [BaseUrl] NVarChar(MAX) NOT NULL,
+    [BaseUploadUrl] NVarChar(MAX) NOT NULL,
+    [CustomerKey] NVarChar(MAX) NOT NULL,
+    [CustomerSecret] NVarChar(MAX) NOT NULL,
+    [JTWBaseURL] NVarChar(MAX) NOT NULL,
+    [JTWTokenURL] NVarChar(MAX) NOT NULL,
+    [JTWTokenValidateURL] NVarChar(MAX) NOT NULL,
+    [JTWTokenRefreshURL] NVarChar(MAX) NOT NULL,
+    [JTWUploadURL] NVarChar(MAX) NOT NULL,
+    [JTWUser] NVarChar(MAX) NOT NULL,
+    [JTWPassword] NVarChar(MAX) NOT NULL,
+    [BranchURL] NVarChar(MAX) NOT NULL,
+    [AIJTWBaseURL] NVarChar(MAX) NOT NULL,
+    [AIJTWProductURL] NVarChar(MAX) NOT NULL,
+    [AIJTWImageURL] NVarChar(MAX) NOT NULL,
+    [AIJTWTokenURL] NVarChar(MAX) NOT NULL,
+    [AIJTWUser] NVarChar(MAX) NOT NULL,
+    [AIJTWPassword] NVarChar(MAX) NOT NULL,
+    [IsActive] Bit NOT NULL,
+    [DescrUppercase] Bit NOT NULL,
+    [JWTAuthPlugin] VarChar(MAX) NOT NULL,
+    [IncludeBrands] Bit NOT NULL,
+    [eCommPriceDisc] Float NOT NULL,
+    PRIMARY KEY ([id])
+);

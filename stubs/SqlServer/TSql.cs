@@ -1,0 +1,442 @@
+// T-SQL -> PostgreSQL rewriter for the SQL Server stand-in (see Program.cs).
+// Covers what LINQ to SQL, eCommLib's raw SQL and the db/*.sql schema files use; nothing more.
+using System.Text;
+
+namespace SqlServerStandIn;
+
+enum K { Ws, Word, QId, Str, Num, Param, Var, Sym, LP, RP, Comma, Dot, Semi }
+
+record Tok(K Kind, string Text)
+{
+    public bool Is(string word) => Kind == K.Word && string.Equals(Text, word, StringComparison.OrdinalIgnoreCase);
+}
+
+static class TSql
+{
+    public static List<Tok> Tokenize(string s)
+    {
+        var list = new List<Tok>();
+        int i = 0;
+        while (i < s.Length)
+        {
+            char c = s[i];
+            int st = i;
+            if (char.IsWhiteSpace(c)) { while (i < s.Length && char.IsWhiteSpace(s[i])) i++; list.Add(new Tok(K.Ws, " ")); }
+            else if (c == '-' && i + 1 < s.Length && s[i + 1] == '-') { while (i < s.Length && s[i] != '\n') i++; list.Add(new Tok(K.Ws, " ")); }
+            else if (c == '/' && i + 1 < s.Length && s[i + 1] == '*') { int e = s.IndexOf("*/", i + 2); i = e < 0 ? s.Length : e + 2; list.Add(new Tok(K.Ws, " ")); }
+            else if (c == '[') { int e = s.IndexOf(']', i); if (e < 0) e = s.Length - 1; list.Add(new Tok(K.QId, s.Substring(i + 1, e - i - 1))); i = e + 1; }
+            else if (c == '"') { int e = s.IndexOf('"', i + 1); if (e < 0) e = s.Length - 1; list.Add(new Tok(K.QId, s.Substring(i + 1, e - i - 1))); i = e + 1; }
+            else if (c == '\'' || ((c == 'N' || c == 'n') && i + 1 < s.Length && s[i + 1] == '\''))
+            {
+                if (c != '\'') i++;
+                var sb = new StringBuilder(); i++;
+                while (i < s.Length)
+                {
+                    if (s[i] == '\'') { if (i + 1 < s.Length && s[i + 1] == '\'') { sb.Append('\''); i += 2; continue; } i++; break; }
+                    sb.Append(s[i++]);
+                }
+                list.Add(new Tok(K.Str, sb.ToString()));
+            }
+            else if (c == '@')
+            {
+                bool v = i + 1 < s.Length && s[i + 1] == '@';
+                i += v ? 2 : 1;
+                while (i < s.Length && (char.IsLetterOrDigit(s[i]) || s[i] == '_' || s[i] == '#' || s[i] == '$')) i++;
+                list.Add(new Tok(v ? K.Var : K.Param, s.Substring(st, i - st)));
+            }
+            else if (char.IsDigit(c) || (c == '.' && i + 1 < s.Length && char.IsDigit(s[i + 1])))
+            {
+                while (i < s.Length && (char.IsDigit(s[i]) || s[i] == '.')) i++;
+                if (i < s.Length && (s[i] == 'e' || s[i] == 'E')) { i++; if (i < s.Length && (s[i] == '+' || s[i] == '-')) i++; while (i < s.Length && char.IsDigit(s[i])) i++; }
+                list.Add(new Tok(K.Num, s.Substring(st, i - st)));
+            }
+            else if (char.IsLetter(c) || c == '_' || c == '#')
+            {
+                while (i < s.Length && (char.IsLetterOrDigit(s[i]) || s[i] == '_' || s[i] == '#' || s[i] == '$')) i++;
+                list.Add(new Tok(K.Word, s.Substring(st, i - st)));
+            }
+            else if (c == '(') { list.Add(new Tok(K.LP, "(")); i++; }
+            else if (c == ')') { list.Add(new Tok(K.RP, ")")); i++; }
+            else if (c == ',') { list.Add(new Tok(K.Comma, ",")); i++; }
+            else if (c == '.') { list.Add(new Tok(K.Dot, ".")); i++; }
+            else if (c == ';') { list.Add(new Tok(K.Semi, ";")); i++; }
+            else
+            {
+                string two = i + 1 < s.Length ? s.Substring(i, 2) : "";
+                if (two is "<>" or ">=" or "<=" or "!=" or "||" or "::" or "!<" or "!>") { list.Add(new Tok(K.Sym, two)); i += 2; }
+                else { list.Add(new Tok(K.Sym, c.ToString())); i++; }
+            }
+        }
+        return list;
+    }
+
+    static readonly string[] StmtStarts = { "INSERT", "UPDATE", "DELETE", "CREATE", "ALTER", "DROP", "SET", "USE", "DECLARE", "TRUNCATE", "PRINT", "SELECT", "GO", "EXEC", "EXECUTE" };
+
+    /// Splits a T-SQL batch into statements (semicolons, and statement keywords at depth 0, since T-SQL needs no separators).
+    public static List<List<Tok>> Split(List<Tok> toks)
+    {
+        var res = new List<List<Tok>>();
+        var cur = new List<Tok>();
+        int depth = 0;
+        void Flush() { if (cur.Any(t => t.Kind != K.Ws)) res.Add(cur); cur = new List<Tok>(); }
+        foreach (var t in toks)
+        {
+            if (t.Kind == K.LP) depth++;
+            else if (t.Kind == K.RP) depth--;
+            if (depth == 0 && t.Kind == K.Semi) { Flush(); continue; }
+            if (depth == 0 && t.Kind == K.Word && StmtStarts.Any(t.Is) && StartsNew(cur, t)) Flush();
+            cur.Add(t);
+        }
+        Flush();
+        return res;
+    }
+
+    static bool StartsNew(List<Tok> cur, Tok t)
+    {
+        var sig = cur.Where(x => x.Kind != K.Ws).ToList();
+        if (sig.Count == 0) return false;
+        var first = sig[0];
+        var prev = sig[^1];
+        if ((t.Is("UPDATE") || t.Is("DELETE")) && prev.Is("ON")) return false; // ON DELETE CASCADE
+        if (prev.Is("FOR") || prev.Is("AFTER") || prev.Is("OF") || prev.Is(",") ) return false; // trigger events
+        if (first.Is("GO")) return true;
+        if (t.Is("GO")) return true;
+        if (t.Is("SELECT"))
+        {
+            if (prev.Is("UNION") || prev.Is("ALL") || prev.Is("EXCEPT") || prev.Is("INTERSECT") || prev.Is("AS")) return false;
+            if (first.Is("INSERT")) return sig.Any(x => x.Is("VALUES"));
+            if (first.Is("CREATE") || first.Is("ALTER") || first.Is("DECLARE") || first.Is("WITH")) return false;
+            return true;
+        }
+        if (t.Is("SET") && first.Is("UPDATE") && !sig.Any(x => x.Is("SET"))) return false;
+        if (t.Is("SET") && first.Is("UPDATE")) return sig.Any(x => x.Is("WHERE"));
+        if ((t.Is("UPDATE") || t.Is("DELETE")) && first.Is("CREATE") && sig.Any(x => x.Is("TRIGGER"))) return false;
+        return true;
+    }
+
+    public static string FirstWord(List<Tok> stmt) => stmt.FirstOrDefault(x => x.Kind != K.Ws)?.Text.ToUpperInvariant() ?? "";
+
+    /// PostgreSQL type for a T-SQL type name (+ its arguments as text).
+    public static string MapType(string name, string args)
+    {
+        switch (name.ToLowerInvariant())
+        {
+            case "int": case "integer": case "smallint": case "tinyint": return "integer";
+            case "bigint": return "bigint";
+            case "bit": return "boolean";
+            case "float": return "double precision";
+            case "real": return "real";
+            case "money": return "numeric(19,4)";
+            case "smallmoney": return "numeric(10,4)";
+            case "decimal": case "numeric": return "numeric" + args;
+            case "nvarchar": case "varchar": case "nchar": case "char": case "ntext": case "text": case "sysname": case "xml": return "citext";
+            case "varbinary": case "binary": case "image": case "timestamp": case "rowversion": return "bytea";
+            case "datetime": case "smalldatetime": case "datetime2": return "timestamp";
+            case "datetimeoffset": return "timestamptz";
+            case "date": return "date";
+            case "time": return "time";
+            case "uniqueidentifier": return "uuid";
+            default: return null;
+        }
+    }
+}
+
+/// Rewrites one statement. Parameters become $n (by order of first use in the parameter list).
+class Rewriter
+{
+    readonly List<Tok> t;
+    int p;
+    readonly Func<string, int> paramIndex;
+    readonly Func<string, string> variable;
+    readonly bool ddl;
+    public readonly HashSet<string> Names = new();
+
+    public Rewriter(List<Tok> toks, Func<string, int> paramIndex, Func<string, string> variable)
+    {
+        t = new List<Tok>(toks);
+        this.paramIndex = paramIndex;
+        this.variable = variable;
+        var fw = TSql.FirstWord(toks);
+        ddl = fw == "CREATE" || fw == "ALTER";
+    }
+
+    public string Run() { p = 0; return Seq(); }
+
+    Tok Peek(int ahead = 0)
+    {
+        int i = p;
+        for (; i < t.Count; i++) { if (t[i].Kind == K.Ws) continue; if (ahead-- == 0) return t[i]; }
+        return null;
+    }
+    void SkipWs() { while (p < t.Count && t[p].Kind == K.Ws) p++; }
+    Tok Next() { SkipWs(); return p < t.Count ? t[p++] : null; }
+
+    /// Rewrites tokens until the matching ')' (consumed, not emitted) or end.
+    string Seq()
+    {
+        var sb = new StringBuilder();
+        string limit = null;
+        bool pendingOnTrue = false;
+        int afterApplyGroup = 0; // 1: saw the group; waiting for alias
+        while (p < t.Count)
+        {
+            var k = t[p];
+            if (k.Kind == K.RP) { p++; break; }
+            p++;
+            switch (k.Kind)
+            {
+                case K.Ws: sb.Append(' '); continue;
+                case K.LP:
+                    sb.Append('(').Append(Seq()).Append(')');
+                    if (pendingOnTrue) { afterApplyGroup = 1; pendingOnTrue = false; if (!(Peek()?.Is("AS") ?? false) && Peek()?.Kind is not (K.Word or K.QId)) { sb.Append(" ON true"); afterApplyGroup = 0; } }
+                    continue;
+                case K.QId:
+                    if (k.Text.Equals("dbo", StringComparison.OrdinalIgnoreCase) && Peek()?.Kind == K.Dot) { Next(); continue; }
+                    if (ddl && DdlType(k.Text, sb)) continue; // [int], [nvarchar](50) as SSMS scripts them
+                    sb.Append(Ident(k.Text));
+                    if (afterApplyGroup == 1) { sb.Append(" ON true"); afterApplyGroup = 0; }
+                    continue;
+                case K.Str: sb.Append('\'').Append(k.Text.Replace("'", "''")).Append('\''); continue;
+                case K.Num: sb.Append(k.Text); continue;
+                case K.Param:
+                    {
+                        int idx = paramIndex(k.Text);
+                        if (idx < 0) throw new TdsError(137, $"Must declare the scalar variable \"{k.Text}\".");
+                        sb.Append('$').Append(idx + 1);
+                        continue;
+                    }
+                case K.Var: sb.Append(variable(k.Text.ToUpperInvariant())); continue;
+                case K.Sym:
+                    if (k.Text == "!<") { sb.Append(">="); continue; }
+                    if (k.Text == "!>") { sb.Append("<="); continue; }
+                    sb.Append(k.Text); continue;
+                case K.Comma: case K.Dot: case K.Semi: sb.Append(k.Text); continue;
+            }
+            // words
+            var w = k.Text;
+            var u = w.ToUpperInvariant();
+            if (afterApplyGroup == 1 && u != "AS") { sb.Append(Ident(w)).Append(" ON true"); afterApplyGroup = 0; continue; }
+            if ((u == "DBO") && Peek()?.Kind == K.Dot) { Next(); continue; }
+            if (u == "TOP" && limit == null)
+            {
+                var n = Peek();
+                if (n?.Kind == K.LP) { Next(); limit = Seq(); }
+                else { Next(); limit = n.Kind == K.Param ? "$" + (paramIndex(n.Text) + 1) : n.Text; }
+                continue;
+            }
+            if ((u == "CROSS" || u == "OUTER") && (Peek()?.Is("APPLY") ?? false))
+            {
+                Next();
+                sb.Append(u == "CROSS" ? "CROSS JOIN LATERAL" : "LEFT JOIN LATERAL");
+                if (u == "OUTER") pendingOnTrue = true;
+                continue;
+            }
+            if (Peek()?.Kind == K.LP && Function(u, sb)) continue;
+            if (ddl && Ddl(u, sb)) continue;
+            Names.Add(w);
+            sb.Append(w);
+        }
+        if (limit != null) sb.Append(" LIMIT ").Append(limit);
+        return sb.ToString();
+    }
+
+    string Ident(string name)
+    {
+        Names.Add(name);
+        return "\"" + name.ToLowerInvariant().Replace("\"", "\"\"") + "\"";
+    }
+
+    /// Reads the arguments of a call (after the name, at '('), each rewritten.
+    List<string> Args()
+    {
+        Next(); // (
+        var args = new List<string>();
+        var sb = new StringBuilder();
+        while (p < t.Count)
+        {
+            var k = t[p];
+            if (k.Kind == K.RP) { p++; break; }
+            if (k.Kind == K.Comma) { p++; args.Add(sb.ToString().Trim()); sb.Clear(); continue; }
+            // rewrite one element at a time through Seq on a sub-range
+            int start = p;
+            int depth = 0; int end = p;
+            for (; end < t.Count; end++)
+            {
+                if (t[end].Kind == K.LP) depth++;
+                else if (t[end].Kind == K.RP) { if (depth == 0) break; depth--; }
+                else if (t[end].Kind == K.Comma && depth == 0) break;
+            }
+            var sub = new Rewriter(t.GetRange(start, end - start), paramIndex, variable);
+            sb.Append(sub.Run());
+            foreach (var n in sub.Names) Names.Add(n);
+            p = end;
+        }
+        if (sb.Length > 0 || args.Count > 0) args.Add(sb.ToString().Trim());
+        return args;
+    }
+
+    /// Reads a T-SQL type at the current position (e.g. NVarChar(50), Decimal(18,2), Int).
+    string TypeAt(out string raw)
+    {
+        var n = Next();
+        string args = "";
+        if (Peek()?.Kind == K.LP)
+        {
+            var sb = new StringBuilder();
+            while (p < t.Count) { var x = t[p++]; sb.Append(x.Text); if (x.Kind == K.RP) break; }
+            args = sb.ToString().Replace(" ", "");
+        }
+        raw = n.Text + args;
+        return TSql.MapType(n.Text, args) ?? n.Text;
+    }
+
+    bool Function(string u, StringBuilder sb)
+    {
+        switch (u)
+        {
+            case "CONVERT":
+            case "TRY_CONVERT":
+                {
+                    Next(); // (
+                    var type = TypeAt(out _);
+                    Next(); // comma
+                    // the expression (and optional style)
+                    p--; t[p] = new Tok(K.LP, "(");
+                    var a = Args();
+                    sb.Append("CAST(").Append(a[0]).Append(" AS ").Append(type).Append(')');
+                    return true;
+                }
+            case "CAST":
+                {
+                    // CAST(expr AS type): rewrite expr, map the type
+                    Next();
+                    int depth = 0, end = p;
+                    for (; end < t.Count; end++)
+                    {
+                        if (t[end].Kind == K.LP) depth++;
+                        else if (t[end].Kind == K.RP) { if (depth == 0) break; depth--; }
+                        else if (depth == 0 && t[end].Is("AS")) break;
+                    }
+                    var sub = new Rewriter(t.GetRange(p, end - p), paramIndex, variable);
+                    var expr = sub.Run();
+                    foreach (var n in sub.Names) Names.Add(n);
+                    p = end + 1;
+                    var type = TypeAt(out _);
+                    SkipWs(); if (p < t.Count && t[p].Kind == K.RP) p++;
+                    sb.Append("CAST(").Append(expr).Append(" AS ").Append(type).Append(')');
+                    return true;
+                }
+            // SQL Server's COUNT and SUM(int) give int where PostgreSQL's give bigint
+            case "COUNT": sb.Append("CAST(count(").Append(string.Join(", ", Args())).Append(") AS integer)"); return true;
+            case "COUNT_BIG": sb.Append("count(").Append(string.Join(", ", Args())).Append(')'); return true;
+            case "SUM": sb.Append("standin_sum(").Append(string.Join(", ", Args())).Append(')'); return true;
+            case "ISNULL": sb.Append("COALESCE(").Append(string.Join(", ", Args())).Append(')'); return true;
+            case "LEN": sb.Append("length(rtrim(").Append(Args()[0]).Append("))"); return true;
+            case "DATALENGTH": sb.Append("datalength(").Append(Args()[0]).Append(')'); return true;
+            case "GETDATE": case "SYSDATETIME": case "CURRENT_TIMESTAMP": Args(); sb.Append("getdate()"); return true;
+            case "GETUTCDATE": case "SYSUTCDATETIME": Args(); sb.Append("getutcdate()"); return true;
+            case "NEWID": Args(); sb.Append("gen_random_uuid()"); return true;
+            case "CHARINDEX":
+                {
+                    var a = Args();
+                    if (a.Count > 2) sb.Append($"charindex({a[0]}, {a[1]}, {a[2]})"); else sb.Append($"charindex({a[0]}, {a[1]})");
+                    return true;
+                }
+            case "SUBSTRING": { var a = Args(); sb.Append($"substring(({a[0]})::text, {a[1]}, {a[2]})"); return true; }
+            case "LEFT": { var a = Args(); sb.Append($"left(({a[0]})::text, {a[1]})"); return true; }
+            case "RIGHT": { var a = Args(); sb.Append($"right(({a[0]})::text, {a[1]})"); return true; }
+            case "SPACE": { var a = Args(); sb.Append($"repeat(' ', {a[0]})"); return true; }
+            case "CEILING": { var a = Args(); sb.Append($"ceil({a[0]})"); return true; }
+            case "SQUARE": { var a = Args(); sb.Append($"power({a[0]}, 2)"); return true; }
+            case "LOG": { var a = Args(); sb.Append(a.Count > 1 ? $"log({a[1]}, {a[0]})" : $"ln({a[0]})"); return true; }
+            case "ATN2": { var a = Args(); sb.Append($"atan2({a[0]}, {a[1]})"); return true; }
+            case "DATEADD":
+                {
+                    Next(); var part = DatePart(Next().Text); Next(); p--; t[p] = new Tok(K.LP, "(");
+                    var a = Args();
+                    sb.Append($"(({a[1]})::timestamp + ({a[0]}) * interval '1 {part}')");
+                    return true;
+                }
+            case "DATEPART":
+                {
+                    Next(); var part = DatePart(Next().Text); Next(); p--; t[p] = new Tok(K.LP, "(");
+                    var a = Args();
+                    sb.Append(part == "dow" ? $"(extract(dow from {a[0]})::integer + 1)" : $"extract({part} from {a[0]})::integer");
+                    return true;
+                }
+            case "DATEDIFF":
+                {
+                    Next(); var part = DatePart(Next().Text); Next(); p--; t[p] = new Tok(K.LP, "(");
+                    var a = Args();
+                    sb.Append($"datediff('{part}', ({a[0]})::timestamp, ({a[1]})::timestamp)");
+                    return true;
+                }
+            case "YEAR": case "MONTH": case "DAY":
+                { var a = Args(); sb.Append($"extract({u.ToLowerInvariant()} from {a[0]})::integer"); return true; }
+        }
+        return false;
+    }
+
+    static string DatePart(string p) => p.ToLowerInvariant() switch
+    {
+        "yy" or "yyyy" or "year" => "year",
+        "qq" or "q" or "quarter" => "quarter",
+        "mm" or "m" or "month" => "month",
+        "dy" or "y" or "dayofyear" => "doy",
+        "dd" or "d" or "day" => "day",
+        "wk" or "ww" or "week" => "week",
+        "dw" or "weekday" => "dow",
+        "hh" or "hour" => "hour",
+        "mi" or "n" or "minute" => "minute",
+        "ss" or "s" or "second" => "second",
+        "ms" or "millisecond" => "milliseconds",
+        _ => p.ToLowerInvariant()
+    };
+
+    /// CREATE/ALTER TABLE: types, IDENTITY, and SQL Server-only clauses.
+    bool Ddl(string u, StringBuilder sb)
+    {
+        if (u == "IDENTITY")
+        {
+            string startWith = "1", inc = "1";
+            if (Peek()?.Kind == K.LP)
+            {
+                var a = Args();
+                if (a.Count == 2) { startWith = a[0]; inc = a[1]; }
+            }
+            sb.Append($"GENERATED BY DEFAULT AS IDENTITY (START WITH {startWith} INCREMENT BY {inc})");
+            return true;
+        }
+        if (u == "CLUSTERED" || u == "NONCLUSTERED" || u == "ASC" || u == "DESC") return true;
+        if (u == "WITH" && (Peek()?.Is("CHECK") == true || Peek()?.Is("NOCHECK") == true)) { Next(); return true; }
+        if (u == "WITH" && Peek()?.Kind == K.LP) { Next(); Seq(); return true; } // WITH (PAD_INDEX = OFF, ...)
+        if ((u == "ON" || u == "TEXTIMAGE_ON") && (Peek()?.Kind == K.QId || Peek()?.Is("PRIMARY") == true)
+            && (Peek()?.Kind != K.QId || Peek().Text.Equals("PRIMARY", StringComparison.OrdinalIgnoreCase))) { Next(); return true; }
+        return DdlType(u, sb);
+    }
+
+    bool DdlType(string u, StringBuilder sb)
+    {
+        var prev = PrevSig();
+        bool typePos = prev != null && (prev.Kind == K.QId || prev.Kind == K.Word) && !(prev.Is("TABLE") || prev.Is("CONSTRAINT") || prev.Is("KEY") || prev.Is("ADD") || prev.Is("COLUMN") || prev.Is("REFERENCES") || prev.Is("NOT") || prev.Is("NULL") || prev.Is("DEFAULT"));
+        if (typePos && TSql.MapType(u, "") != null)
+        {
+            p--; t[p] = new Tok(K.Word, u); var mapped = TypeAt(out _);
+            sb.Append(mapped);
+            return true;
+        }
+        return false;
+    }
+
+    Tok PrevSig()
+    {
+        for (int i = p - 2; i >= 0; i--) if (t[i].Kind != K.Ws) return t[i];
+        return null;
+    }
+}
+
+class TdsError : Exception
+{
+    public int Number;
+    public TdsError(int number, string message) : base(message) { Number = number; }
+}
