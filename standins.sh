@@ -21,7 +21,8 @@ if [ "${FRESH:-0}" = 1 ]; then
 fi
 start() { # name, project, dll, text printed once it listens
   dotnet build -v q -nologo "stubs/$2" >/dev/null
-  nohup dotnet "stubs/$(dirname "$2")/bin/Debug/net10.0/$3" > "/tmp/ecommlib-$1.log" 2>&1 &
+  # 3>&-: when run under `flock FILE cmd`, fd 3 is the lock; a stand-in must not keep holding it
+  nohup dotnet "stubs/$(dirname "$2")/bin/Debug/net10.0/$3" > "/tmp/ecommlib-$1.log" 2>&1 3>&- &
   echo $! > "/tmp/ecommlib-$1.pid"
   for i in $(seq 60); do grep -q "$4" "/tmp/ecommlib-$1.log" && break; sleep 0.5; done
   grep "$4" "/tmp/ecommlib-$1.log"
