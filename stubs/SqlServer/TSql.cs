@@ -421,8 +421,11 @@ class Rewriter
         bool typePos = prev != null && (prev.Kind == K.QId || prev.Kind == K.Word) && !(prev.Is("TABLE") || prev.Is("CONSTRAINT") || prev.Is("KEY") || prev.Is("ADD") || prev.Is("COLUMN") || prev.Is("REFERENCES") || prev.Is("NOT") || prev.Is("NULL") || prev.Is("DEFAULT"));
         if (typePos && TSql.MapType(u, "") != null)
         {
-            p--; t[p] = new Tok(K.Word, u); var mapped = TypeAt(out _);
+            p--; t[p] = new Tok(K.Word, u); var mapped = TypeAt(out var raw);
             sb.Append(mapped);
+            // citext has no length: SQL Server refuses a longer string for a column such as NVarChar(50)
+            if (mapped == "citext" && int.TryParse(raw.Substring(raw.IndexOf('(') + 1).TrimEnd(')'), out var len))
+                sb.Append($" CHECK (char_length(\"{prev.Text.ToLowerInvariant()}\") <= {len})");
             return true;
         }
         return false;
