@@ -144,9 +144,10 @@ public class WebServiceTests
 
         Assert.Equal(new[] { "Standard", "Restricted" }, (await RestService.GetShippingClassList(new GetShippingClassListRequest { ApiKey = Key })).productShippingClasses.Select(c => c.name));
         Assert.Contains((await RestService.GetOrderList(new GetOrderListRequest { ApiKey = Key })).orders, o => o.id == 501 && o.status == "on-hold");
-        Assert.Equal(new[] { 900, 901 }, (await RestService.GetOrderNotes(new GetOrderNotesRequest { ApiKey = Key, OrderID = "500" })).notes.Select(n => n.id));
-        var stock = (await RestService.GetBranchSellingOHList(new GetBranchItemSellingOHRequest { ApiKey = Key, BranchID = "2" })).items;
-        Assert.Equal(new[] { ("ITM-0001", 459.0, 2.0), ("ITM-0003", 235.5, 12.0) }, stock.Select(i => (i.ItemCode, i.Selling, i.OnHand)));
+        Assert.Equal(new[] { 900, 901, 902 }, (await RestService.GetOrderNotes(new GetOrderNotesRequest { ApiKey = Key })).notes.Select(n => n.id));
+        var stock = (await RestService.GetBranchSellingOHList(new GetBranchItemSellingOHRequest { ApiKey = Key })).items;
+        Assert.Contains(("ITM-0001", 2, 459.0, 2.0), stock.Select(i => (i.ItemCode, i.BranchID, i.Selling, i.OnHand)));
+        Assert.Equal(4, stock.Count);
     }
 
     [Fact]

@@ -392,7 +392,6 @@ namespace eCommLib.RestClasses
 
     public class GetOrderNotesRequest : BaseRequest
     {
-        public string OrderID { get; set; }
     }
 
     public class GetOrderNotesResponse : BaseResponse
@@ -402,7 +401,6 @@ namespace eCommLib.RestClasses
 
     public class GetBranchItemSellingOHRequest : BaseRequest
     {
-        public string BranchID { get; set; }
     }
 
     public class GetBranchItemSellingOHResponse : BaseResponse
