@@ -64,21 +64,8 @@ CREATE OR REPLACE FUNCTION scope_identity() RETURNS numeric LANGUAGE plpgsql AS 
 CREATE OR REPLACE FUNCTION getdate() RETURNS timestamp LANGUAGE sql VOLATILE AS $$
   SELECT date_trunc('second', t) + round(round((extract(microseconds FROM t)::numeric % 1000000) * 300 / 1000000) * 10000 / 3.0) * interval '1 microsecond'
   FROM (SELECT clock_timestamp()::timestamp AS t) x $$;
-CREATE OR REPLACE FUNCTION getutcdate() RETURNS timestamp LANGUAGE sql VOLATILE AS $$ SELECT getdate() + (now() AT TIME ZONE 'UTC' - now()::timestamp) $$;
 CREATE OR REPLACE FUNCTION datalength(bytea) RETURNS integer LANGUAGE sql IMMUTABLE AS $$ SELECT octet_length($1) $$;
 CREATE OR REPLACE FUNCTION datalength(text) RETURNS integer LANGUAGE sql IMMUTABLE AS $$ SELECT 2 * length($1) $$;
-CREATE OR REPLACE FUNCTION charindex(text, text) RETURNS integer LANGUAGE sql IMMUTABLE AS $$ SELECT strpos(lower($2), lower($1)) $$;
-CREATE OR REPLACE FUNCTION charindex(text, text, integer) RETURNS integer LANGUAGE sql IMMUTABLE AS $$
-  SELECT CASE WHEN strpos(lower(substr($2, greatest($3, 1))), lower($1)) = 0 THEN 0 ELSE strpos(lower(substr($2, greatest($3, 1))), lower($1)) + greatest($3, 1) - 1 END $$;
-CREATE OR REPLACE FUNCTION datediff(text, timestamp, timestamp) RETURNS integer LANGUAGE sql IMMUTABLE AS $$
-  SELECT CASE $1
-    WHEN 'year' THEN extract(year FROM $3)::int - extract(year FROM $2)::int
-    WHEN 'month' THEN (extract(year FROM $3)::int - extract(year FROM $2)::int) * 12 + extract(month FROM $3)::int - extract(month FROM $2)::int
-    WHEN 'day' THEN ($3::date - $2::date)
-    WHEN 'hour' THEN floor(extract(epoch FROM date_trunc('hour', $3) - date_trunc('hour', $2)) / 3600)::int
-    WHEN 'minute' THEN floor(extract(epoch FROM date_trunc('minute', $3) - date_trunc('minute', $2)) / 60)::int
-    WHEN 'second' THEN floor(extract(epoch FROM date_trunc('second', $3) - date_trunc('second', $2)))::int
-    ELSE floor(extract(epoch FROM $3 - $2) * 1000)::int END $$;
 CREATE OR REPLACE FUNCTION standin_bool_eq_int(boolean, integer) RETURNS boolean LANGUAGE sql IMMUTABLE AS $$ SELECT $1 = ($2 <> 0) $$;
 CREATE OR REPLACE FUNCTION standin_int_eq_bool(integer, boolean) RETURNS boolean LANGUAGE sql IMMUTABLE AS $$ SELECT $2 = ($1 <> 0) $$;
 CREATE OR REPLACE FUNCTION standin_bool_ne_int(boolean, integer) RETURNS boolean LANGUAGE sql IMMUTABLE AS $$ SELECT $1 <> ($2 <> 0) $$;

@@ -224,17 +224,8 @@ class Session
         return true;
     }
 
-    string Variable(string v) => v switch
-    {
-        "@@ROWCOUNT" => lastRowCount.ToString(),
-        "@@IDENTITY" => "scope_identity()",
-        "@@TRANCOUNT" => inTran ? "1" : "0",
-        "@@SPID" => spid.ToString(),
-        "@@VERSION" => "'Microsoft SQL Server 2008 R2 (SP2) - 10.50.1600 (stand-in over PostgreSQL)'",
-        "@@SERVERNAME" => "'STANDIN'",
-        "@@ERROR" => "0",
-        _ => throw new TdsError(137, $"Unsupported variable {v}.")
-    };
+    // The library sends no @@ variables; one that arrives is refused.
+    string Variable(string v) => throw new TdsError(137, $"Unsupported variable {v}.");
 
     void RunOne(TokenWriter tw, string sql, List<Values.Param> args, HashSet<string> spelled, string fw, byte doneToken)
     {

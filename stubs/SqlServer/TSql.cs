@@ -176,8 +176,6 @@ class Rewriter
     {
         var sb = new StringBuilder();
         string limit = null;
-        bool pendingOnTrue = false;
-        int afterApplyGroup = 0; // 1: saw the group; waiting for alias
         while (p < t.Count)
         {
             var k = t[p];
@@ -188,13 +186,11 @@ class Rewriter
                 case K.Ws: sb.Append(' '); continue;
                 case K.LP:
                     sb.Append('(').Append(Seq()).Append(')');
-                    if (pendingOnTrue) { afterApplyGroup = 1; pendingOnTrue = false; if (!(Peek()?.Is("AS") ?? false) && Peek()?.Kind is not (K.Word or K.QId)) { sb.Append(" ON true"); afterApplyGroup = 0; } }
                     continue;
                 case K.QId:
                     if (k.Text.Equals("dbo", StringComparison.OrdinalIgnoreCase) && Peek()?.Kind == K.Dot) { Next(); continue; }
                     if (ddl && DdlType(k.Text, sb)) continue; // [int], [nvarchar](50) as SSMS scripts them
                     sb.Append(Ident(k.Text));
-                    if (afterApplyGroup == 1) { sb.Append(" ON true"); afterApplyGroup = 0; }
                     continue;
                 case K.Str: sb.Append('\'').Append(k.Text.Replace("'", "''")).Append('\''); continue;
                 case K.Num: sb.Append(k.Text); continue;
@@ -215,20 +211,12 @@ class Rewriter
             // words
             var w = k.Text;
             var u = w.ToUpperInvariant();
-            if (afterApplyGroup == 1 && u != "AS") { sb.Append(Ident(w)).Append(" ON true"); afterApplyGroup = 0; continue; }
             if ((u == "DBO") && Peek()?.Kind == K.Dot) { Next(); continue; }
             if (u == "TOP" && limit == null)
             {
                 var n = Peek();
                 if (n?.Kind == K.LP) { Next(); limit = Seq(); }
                 else { Next(); limit = n.Kind == K.Param ? "$" + (paramIndex(n.Text) + 1) : n.Text; }
-                continue;
-            }
-            if ((u == "CROSS" || u == "OUTER") && (Peek()?.Is("APPLY") ?? false))
-            {
-                Next();
-                sb.Append(u == "CROSS" ? "CROSS JOIN LATERAL" : "LEFT JOIN LATERAL");
-                if (u == "OUTER") pendingOnTrue = true;
                 continue;
             }
             if (Peek()?.Kind == K.LP && Function(u, sb)) continue;
@@ -295,7 +283,6 @@ class Rewriter
         switch (u)
         {
             case "CONVERT":
-            case "TRY_CONVERT":
                 {
                     Next(); // (
                     var type = TypeAt(out _);
@@ -306,92 +293,15 @@ class Rewriter
                     sb.Append("CAST(").Append(a[0]).Append(" AS ").Append(type).Append(')');
                     return true;
                 }
-            case "CAST":
-                {
-                    // CAST(expr AS type): rewrite expr, map the type
-                    Next();
-                    int depth = 0, end = p;
-                    for (; end < t.Count; end++)
-                    {
-                        if (t[end].Kind == K.LP) depth++;
-                        else if (t[end].Kind == K.RP) { if (depth == 0) break; depth--; }
-                        else if (depth == 0 && t[end].Is("AS")) break;
-                    }
-                    var sub = new Rewriter(t.GetRange(p, end - p), paramIndex, variable);
-                    var expr = sub.Run();
-                    foreach (var n in sub.Names) Names.Add(n);
-                    p = end + 1;
-                    var type = TypeAt(out _);
-                    SkipWs(); if (p < t.Count && t[p].Kind == K.RP) p++;
-                    sb.Append("CAST(").Append(expr).Append(" AS ").Append(type).Append(')');
-                    return true;
-                }
             // SQL Server's COUNT and SUM(int) give int where PostgreSQL's give bigint
             case "COUNT": sb.Append("CAST(count(").Append(string.Join(", ", Args())).Append(") AS integer)"); return true;
-            case "COUNT_BIG": sb.Append("count(").Append(string.Join(", ", Args())).Append(')'); return true;
             case "SUM": sb.Append("standin_sum(").Append(string.Join(", ", Args())).Append(')'); return true;
-            case "ISNULL": sb.Append("COALESCE(").Append(string.Join(", ", Args())).Append(')'); return true;
-            case "LEN": sb.Append("length(rtrim(").Append(Args()[0]).Append("))"); return true;
             case "DATALENGTH": sb.Append("datalength(").Append(Args()[0]).Append(')'); return true;
-            case "GETDATE": case "SYSDATETIME": case "CURRENT_TIMESTAMP": Args(); sb.Append("getdate()"); return true;
-            case "GETUTCDATE": case "SYSUTCDATETIME": Args(); sb.Append("getutcdate()"); return true;
-            case "NEWID": Args(); sb.Append("gen_random_uuid()"); return true;
-            case "CHARINDEX":
-                {
-                    var a = Args();
-                    if (a.Count > 2) sb.Append($"charindex({a[0]}, {a[1]}, {a[2]})"); else sb.Append($"charindex({a[0]}, {a[1]})");
-                    return true;
-                }
-            case "SUBSTRING": { var a = Args(); sb.Append($"substring(({a[0]})::text, {a[1]}, {a[2]})"); return true; }
-            case "LEFT": { var a = Args(); sb.Append($"left(({a[0]})::text, {a[1]})"); return true; }
-            case "RIGHT": { var a = Args(); sb.Append($"right(({a[0]})::text, {a[1]})"); return true; }
-            case "SPACE": { var a = Args(); sb.Append($"repeat(' ', {a[0]})"); return true; }
-            case "CEILING": { var a = Args(); sb.Append($"ceil({a[0]})"); return true; }
-            case "SQUARE": { var a = Args(); sb.Append($"power({a[0]}, 2)"); return true; }
-            case "LOG": { var a = Args(); sb.Append(a.Count > 1 ? $"log({a[1]}, {a[0]})" : $"ln({a[0]})"); return true; }
-            case "ATN2": { var a = Args(); sb.Append($"atan2({a[0]}, {a[1]})"); return true; }
-            case "DATEADD":
-                {
-                    Next(); var part = DatePart(Next().Text); Next(); p--; t[p] = new Tok(K.LP, "(");
-                    var a = Args();
-                    sb.Append($"(({a[1]})::timestamp + ({a[0]}) * interval '1 {part}')");
-                    return true;
-                }
-            case "DATEPART":
-                {
-                    Next(); var part = DatePart(Next().Text); Next(); p--; t[p] = new Tok(K.LP, "(");
-                    var a = Args();
-                    sb.Append(part == "dow" ? $"(extract(dow from {a[0]})::integer + 1)" : $"extract({part} from {a[0]})::integer");
-                    return true;
-                }
-            case "DATEDIFF":
-                {
-                    Next(); var part = DatePart(Next().Text); Next(); p--; t[p] = new Tok(K.LP, "(");
-                    var a = Args();
-                    sb.Append($"datediff('{part}', ({a[0]})::timestamp, ({a[1]})::timestamp)");
-                    return true;
-                }
-            case "YEAR": case "MONTH": case "DAY":
-                { var a = Args(); sb.Append($"extract({u.ToLowerInvariant()} from {a[0]})::integer"); return true; }
+            case "GETDATE": Args(); sb.Append("getdate()"); return true;
         }
         return false;
     }
 
-    static string DatePart(string p) => p.ToLowerInvariant() switch
-    {
-        "yy" or "yyyy" or "year" => "year",
-        "qq" or "q" or "quarter" => "quarter",
-        "mm" or "m" or "month" => "month",
-        "dy" or "y" or "dayofyear" => "doy",
-        "dd" or "d" or "day" => "day",
-        "wk" or "ww" or "week" => "week",
-        "dw" or "weekday" => "dow",
-        "hh" or "hour" => "hour",
-        "mi" or "n" or "minute" => "minute",
-        "ss" or "s" or "second" => "second",
-        "ms" or "millisecond" => "milliseconds",
-        _ => p.ToLowerInvariant()
-    };
 
     /// CREATE/ALTER TABLE: types, IDENTITY, and SQL Server-only clauses.
     bool Ddl(string u, StringBuilder sb)
