@@ -49,7 +49,7 @@ public class ImageTests
                 new Inventory { ItemCode = "BARE", Description = "bare item", InvGroup = "Garden", InvType = "Axes", InvBrand = "Acme", BranchID = bc[0].ID },
                 new Inventory { ItemCode = "OLD", Description = "old axe", InvGroup = "Tools", InvType = "Axes", InvBrand = "Acme", Discountinued = true, Picture = Png, Picture2 = Png, BranchID = bc[0].ID },
             }.Select(TestDb.Row));
-            foreach (var (code, b, qty, price) in new[] { ("AXE", 0, 5.0, 9.99), ("AXE", 1, -2.0, 12.5), ("AXE", 2, 100.0, 15.0), ("SAW", 0, 0.0, 20.0), ("BARE", 0, -1.0, 3.0), ("OLD", 0, 1.0, 3.0) })
+            foreach (var (code, b, qty, price) in new[] { ("AXE", 0, 2.5, 9.99), ("AXE", 1, 1.25, 12.5), ("AXE", 2, 100.0, 15.0), ("SAW", 0, 0.0, 20.0), ("BARE", 0, -1.0, 3.0), ("OLD", 0, 1.0, 3.0) })
                 e.BranchInventories.InsertOnSubmit(TestDb.Row(new BranchInventory { BranchID = bc[b].ID, ItemCode = code, OnHandQty = qty, Selling = price }));
             foreach (var (b, qty) in new[] { (0, 3.0), (1, -1.0), (2, 50.0) })
                 e.BranchInventoryAlias.InsertOnSubmit(TestDb.Row(new BranchInventoryAlia { BranchID = bc[b].ID, ItemCode = "SAW", OnHandQty = qty }));

@@ -290,7 +290,9 @@ class Rewriter
                     // the expression (and optional style)
                     p--; t[p] = new Tok(K.LP, "(");
                     var a = Args();
-                    sb.Append("CAST(").Append(a[0]).Append(" AS ").Append(type).Append(')');
+                    // SQL Server truncates toward zero where PostgreSQL rounds
+                    var x = type == "integer" || type == "bigint" ? "trunc(" + a[0] + ")" : a[0];
+                    sb.Append("CAST(").Append(x).Append(" AS ").Append(type).Append(')');
                     return true;
                 }
             // SQL Server's COUNT and SUM(int) give int where PostgreSQL's give bigint
