@@ -59,6 +59,7 @@ namespace eCommLib
                 if (parts.Length < 2) return null;
 
                 var body = parts[1];
+                body = body.Replace('-', '+').Replace('_', '/');
                 // pad base64
                 var padded = body.PadRight(body.Length + (4 - body.Length % 4) % 4, '=');
                 var json = Encoding.UTF8.GetString(Convert.FromBase64String(padded));              

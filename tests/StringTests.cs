@@ -68,7 +68,7 @@ public class StringTests
     [Fact]
     public void GetExpiryFromJwt_ReadsExpClaim()
     {
-        var token = B64Url("{\"alg\":\"HS256\"}") + "." + B64Url("{\"sub\":\"1\",\"exp\":1893456000}") + ".sig";
+        var token = B64Url("{\"alg\":\"HS256\"}") + "." + B64Url("{\"sub\":\"IMG-user\",\"note\":\"??>>~\",\"exp\":1893456000}") + ".sig";
         Assert.Equal(new DateTime(2030, 1, 1, 0, 0, 0, DateTimeKind.Utc), Constants.GetExpiryFromJwt(token));
         Assert.Null(Constants.GetExpiryFromJwt("not-a-token"));
         Assert.Null(Constants.GetExpiryFromJwt("a.!!!.c"));
