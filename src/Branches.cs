@@ -1230,7 +1230,7 @@ namespace eCommLib
         /// Server cannot compare image values with "=". The column is not deferred, so every query
         /// that materialises whole objects of this type also reads the picture.
         /// </summary>
-        [global::System.Data.Linq.Mapping.ColumnAttribute(Storage = "_Picture", DbType = "Image", CanBeNull = false, UpdateCheck = UpdateCheck.Never)]
+        [global::System.Data.Linq.Mapping.ColumnAttribute(Storage = "_Picture", DbType = "Image", UpdateCheck = UpdateCheck.Never)]
         public System.Data.Linq.Binary Picture
         {
             get

@@ -121,7 +121,7 @@ public class InventoryTests
         Assert.Equal(new[] { "GUN1/BGUN1/D GUN1/1/02-02" }, await ListB(pub: PublishedFilter.Pending));
         Assert.Equal(new[] { "HID1/BHID1/D HID1/2/02-03" }, await ListB(pub: PublishedFilter.Unpublished));
         Assert.Equal(new[] { "SAW1/BSAW1/D SAW1/3/02-04" }, await ListB(img: ImageFilter.WithImages));
-        Assert.Equal(new[] { "HID1/BHID1/D HID1/2/02-03" }, await ListB(img: ImageFilter.WOImages)); // an empty picture is in neither
+        Assert.Equal(new[] { "GUN1/BGUN1/D GUN1/1/02-02", "HID1/BHID1/D HID1/2/02-03" }, await ListB(img: ImageFilter.WOImages)); // GUN1's picture is empty
     }
 
     [Fact]

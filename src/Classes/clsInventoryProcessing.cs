@@ -723,7 +723,7 @@ namespace eCommLib.Classes
           case ImageFilter.WOImages:
             var predImages = PredicateBuilder.False<InventoryQuick>();
             predImages = PredicateBuilder.Or<InventoryQuick>(predImages, I => I.Picture == null);
-            predImages = PredicateBuilder.Or<InventoryQuick>(predImages, I => I.Picture.Length == null);
+            predImages = PredicateBuilder.Or<InventoryQuick>(predImages, I => I.Picture.Length == 0);
             TypePred = PredicateBuilder.And<InventoryQuick>(TypePred, predImages);
             break;
           default:
