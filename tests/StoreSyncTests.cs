@@ -150,14 +150,14 @@ public class StoreSyncTests
     {
         Func<Tag, Task<bool>> add = async t => sync ? clsInventoryProcessing.AddUpdateTagSync(TestDb.F, t) : await clsInventoryProcessing.AddUpdateTag(TestDb.F, t);
         string n = Run + (sync ? "s" : "a");
-        var tag = Put(new Tag { TagName = "bowhunting " + n, Description = "Bow &amp; arrow " + n });
+        var tag = Put(new Tag { TagName = "hunt &amp; fish " + n, Description = "Bow &amp; arrow " + n });
 
         Assert.True(await add(tag));
 
         tag = All<Tag>().Single(t => t.id == tag.id);
         Assert.True(tag.Published);
         var store = (await RestService.GetATag(new GetSingleTagRequest { ApiKey = Key, TagID = tag.TagID.ToString() })).tag;
-        Assert.Equal(("Bowhunting " + n, "bow-arrow-" + n, "Bow & Arrow " + n), (store.name, store.slug, store.description));
+        Assert.Equal(("Hunt & Fish " + n, "bow-arrow-" + n, "Bow & Arrow " + n), (store.name, store.slug, store.description));
 
         var failed = Put(new Tag { TagName = "Failed " + n, Description = "Failed" });
         Constants.ProductURL = "http://127.0.0.1:5080/store/gone/";
@@ -168,14 +168,14 @@ public class StoreSyncTests
     [Fact]
     public async Task AddUpdateBrand_CreatesBrandAndLinksRow()
     {
-        var brand = Put(new Brand { BrandName = "gamo " + Run, Description = "Gamo &amp; co " + Run });
+        var brand = Put(new Brand { BrandName = "s &amp; w " + Run, Description = "Gamo &amp; co " + Run });
 
         Assert.True(await clsInventoryProcessing.AddUpdateBrand(TestDb.F, brand));
 
         brand = All<Brand>().Single(b => b.id == brand.id);
         Assert.True(brand.Published);
         var store = (await RestService.GetBrandList(new GetBrandListRequest { ApiKey = Key })).brands.Single(b => b.id == brand.BrandID);
-        Assert.Equal(("Gamo " + Run, "gamo-co-" + Run, "Gamo & Co " + Run), (store.name, store.slug, store.description));
+        Assert.Equal(("S & W " + Run, "gamo-co-" + Run, "Gamo & Co " + Run), (store.name, store.slug, store.description));
 
         var failed = Put(new Brand { BrandName = "Failed " + Run, Description = "Failed" });
         Constants.ProductURL = "http://127.0.0.1:5080/store/gone/";

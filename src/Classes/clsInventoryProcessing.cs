@@ -1805,6 +1805,8 @@ namespace eCommLib.Classes
 
       string Name = SelectedTag.TagName.Replace("amp;", "");
 
+      Name = Name.Contains("&") ? Name.Replace("&", "%26") : Name;
+
       cust.name = clsStringProcessing.TitleCaseString(Name);
 
       string desc = SelectedTag.Description.Replace("amp;", "");
@@ -1856,6 +1858,8 @@ namespace eCommLib.Classes
 
       string Name = SelectedBrand.BrandName.Replace("amp;", "");
 
+      Name = Name.Contains("&") ? Name.Replace("&", "%26") : Name;
+
       cust.name = clsStringProcessing.TitleCaseString(Name);
 
       string desc = SelectedBrand.Description.Replace("amp;", "");
@@ -1905,6 +1909,8 @@ namespace eCommLib.Classes
       RestClasses.ProductTag cust = new RestClasses.ProductTag();
 
       string Name = SelectedTag.TagName.Replace("amp;", "");
+
+      Name = Name.Contains("&") ? Name.Replace("&", "%26") : Name;
 
       cust.name = clsStringProcessing.TitleCaseString(Name);
 
