@@ -697,7 +697,7 @@ namespace eCommLib
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="BranchConnection_BranchConnection", Storage="_BranchConnection", ThisKey="BranchID", OtherKey="ID", IsForeignKey=true)]
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="BranchConnection_Inventory", Storage="_BranchConnection", ThisKey="BranchID", OtherKey="ID", IsForeignKey=true)]
 		public BranchConnection BranchConnection
 		{
 			get
@@ -939,7 +939,7 @@ namespace eCommLib
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="BranchConnection_BranchConnection", Storage="_BranchConnection", ThisKey="BranchID", OtherKey="ID", IsForeignKey=true)]
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="BranchConnection_InventoryOnly", Storage="_BranchConnection", ThisKey="BranchID", OtherKey="ID", IsForeignKey=true)]
 		public BranchConnection BranchConnection
 		{
 			get

@@ -42,7 +42,7 @@ namespace eCommLib
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Order_Order", Storage="_Order", ThisKey="OrderId", OtherKey="OrderId", IsForeignKey=true)]
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Order_OrderTaxLine", Storage="_Order", ThisKey="OrderId", OtherKey="OrderId", IsForeignKey=true)]
 		public Order Order
 		{
 			get
@@ -134,7 +134,7 @@ namespace eCommLib
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Order_Order", Storage="_Order", ThisKey="OrderId", OtherKey="OrderId", IsForeignKey=true)]
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Order_OrderShippingAdd", Storage="_Order", ThisKey="OrderId", OtherKey="OrderId", IsForeignKey=true)]
 		public Order Order
 		{
 			get
@@ -226,7 +226,7 @@ namespace eCommLib
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Order_Order", Storage="_Order", ThisKey="OrderId", OtherKey="OrderId", IsForeignKey=true)]
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Order_OrderNote", Storage="_Order", ThisKey="OrderId", OtherKey="OrderId", IsForeignKey=true)]
 		public Order Order
 		{
 			get
@@ -318,7 +318,7 @@ namespace eCommLib
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Order_Order", Storage="_Order", ThisKey="Orderid", OtherKey="OrderId", IsForeignKey=true)]
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Order_OrderBillingAdd", Storage="_Order", ThisKey="Orderid", OtherKey="OrderId", IsForeignKey=true)]
 		public Order Order
 		{
 			get
