@@ -27,7 +27,7 @@ namespace eCommLib {
                     predicate = predicate.And(i => (i.InvBrand.ToUpper().Trim() == inv.InvBrand.ToUpper().Trim()));
                 }
                 // Rows without a first picture are excluded, which lets Picture.ToArray() below
-                // run on every match.
+                // run on every match. A missing second picture gives a null Pic2.
                 predicate = predicate.And(i => i.Picture != null);
 
                 // Only id, item code and description are read here, so picture data loads only for
@@ -78,7 +78,7 @@ namespace eCommLib {
                             , Barcode = dbitem.ItemCode
                             , Description = item.Description
                             , Pic1 = clsImagesExport.byteArrayToImage(dbitem.Picture.ToArray()),
-                            Pic2 = clsImagesExport.byteArrayToImage(dbitem.Picture2.ToArray())
+                            Pic2 = dbitem.Picture2 == null ? null : clsImagesExport.byteArrayToImage(dbitem.Picture2.ToArray())
                             ,
                             ImageType = dbitem.image_type
                             ,

@@ -212,8 +212,8 @@ namespace eCommLib
                 {
 
                     case "jpg":
-                        Bitmap bitMap = new Bitmap(imageIn);
-                        bitMap.Save(ms, ImageFormat.Jpeg);
+                        using (Bitmap bitMap = new Bitmap(imageIn))
+                            bitMap.Save(ms, ImageFormat.Jpeg);
                         break;
 
                     case "png":
@@ -273,9 +273,9 @@ namespace eCommLib
 
                 if (imageOption == ImageOption.ImageOnly)
                 {
-                    // ImageOnly keeps items whose Picture2 holds more than 50 bytes, while the
-                    // exported picture is read from Picture.
-                    IWhereClause = PredicateBuilder.And(IWhereClause, I => I.Picture2.Length > 50);
+                    // ImageOnly keeps items whose Picture, the exported picture, holds more than 50
+                    // bytes.
+                    IWhereClause = PredicateBuilder.And(IWhereClause, I => I.Picture.Length > 50);
                 }
 
                 IWhereClause = PredicateBuilder.And(IWhereClause, I => I.Discountinued == false);
@@ -330,9 +330,8 @@ namespace eCommLib
                // would export the previous price.
                UpdateWebPrice(connectionStringE, p.sku);
             
-               // "N2" follows the current culture, so 1234.5 becomes "1,234.50" under an English
-               // culture.
-               p.regular_price = GetRegularPrice(connectionStringE, p.sku).ToString("N2");
+               // "F2" in the invariant culture has no group separators, so 1234.5 becomes "1234.50".
+               p.regular_price = GetRegularPrice(connectionStringE, p.sku).ToString("F2", System.Globalization.CultureInfo.InvariantCulture);
 
                 if (p.images != "" )
                 {
@@ -358,15 +357,16 @@ namespace eCommLib
 
       /// <summary>
       /// Sets WebPrice to the highest Selling price across all branches of the item, including ones
-      /// without AllowEComm; 9.99 and 12.50 give 12.50. The item must exist and have at least one
-      /// branch row, since Max over none throws.
+      /// without AllowEComm; 9.99 and 12.50 give 12.50. The item must exist; one without branch rows
+      /// keeps the WebPrice it has.
       /// </summary>
       public static void UpdateWebPrice(string connectionStringE, string ItemCode)
         {
             using (eCommDataContext eComm = new eCommDataContext(connectionStringE))
             {
-                Double selling = eComm.Inventories.Where(x=>x.ItemCode==ItemCode).FirstOrDefault().BranchInventories.Max(x=>x.Selling);
-                eComm.ExecuteCommand("UPDATE Inventory set WebPrice  = {0} WHERE ItemCode = {1}", selling, ItemCode);  
+                Double? selling = eComm.Inventories.Where(x=>x.ItemCode==ItemCode).FirstOrDefault().BranchInventories.Max(x=>(Double?)x.Selling);
+                if (selling.HasValue)
+                    eComm.ExecuteCommand("UPDATE Inventory set WebPrice  = {0} WHERE ItemCode = {1}", selling, ItemCode);  
             }
         }
       public static Double GetRegularPrice(string connectionStringE, string ItemCode)
@@ -386,7 +386,7 @@ namespace eCommLib
       public static System.Drawing.Image GetPict1Image(string connectionStringE, string ItemCode, out string fileExtension)
       {
           
-        eCommDataContext eccc = new eCommDataContext(connectionStringE);
+        using eCommDataContext eccc = new eCommDataContext(connectionStringE);
         Inventory inv = eccc.Inventories.Where(x=>x.ItemCode == ItemCode).FirstOrDefault();
         byte[] imgData = inv.Picture.ToArray();
         fileExtension = PictureHelper.TryGetExtension(imgData);
@@ -485,7 +485,7 @@ namespace eCommLib
 
         public static String GetImageFileExtension(string connectionStringE, string ItemCode)
         {
-            eCommDataContext eccc = new eCommDataContext(connectionStringE);
+            using eCommDataContext eccc = new eCommDataContext(connectionStringE);
             Inventory inv = eccc.Inventories.Where(x => x.ItemCode == ItemCode).FirstOrDefault();
             byte[] imgData = inv.Picture.ToArray();
             return PictureHelper.TryGetExtension(imgData);

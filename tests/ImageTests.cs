@@ -41,12 +41,14 @@ public class ImageTests
             var bc = new[] { "SHOP1", "SHOP2", "SHUT" }.Select(c => TestDb.Row(new BranchConnection { BranchCode = c, AllowEComm = c != "SHUT" })).ToArray();
             e.BranchConnections.InsertAllOnSubmit(bc);
             e.SubmitChanges();
-            // AXE: plain item with a PNG; SAW: alias item with a JPEG and barcode BC123; BARE: no
-            // picture, stock below zero; OLD: discontinued. SHUT (no eComm) stock never counts.
+            // AXE: plain item with a PNG; SAW: alias item with a JPEG (no second picture) and barcode
+            // BC123; BARE: a second picture only, stock below zero; OLD: discontinued; NEW: no branch
+            // rows, priced 1234.5. SHUT (no eComm) stock never counts.
             e.Inventories.InsertAllOnSubmit(new[] {
                 new Inventory { ItemCode = "AXE", Description = "steel axe", InvGroup = "Tools", InvType = "Axes", InvBrand = "Acme", Picture = Png, Picture2 = Png, BranchID = bc[0].ID },
-                new Inventory { ItemCode = "SAW", Barcode = "BC123", Description = "hand saw", InvGroup = "Tools", InvType = "Saws", InvBrand = "Bolt", IsAlias = true, Picture = Jpeg, Picture2 = Jpeg, BranchID = bc[0].ID },
-                new Inventory { ItemCode = "BARE", Description = "bare item", InvGroup = "Garden", InvType = "Axes", InvBrand = "Acme", BranchID = bc[0].ID },
+                new Inventory { ItemCode = "SAW", Barcode = "BC123", Description = "hand saw", InvGroup = "Tools", InvType = "Saws", InvBrand = "Bolt", IsAlias = true, Picture = Jpeg, BranchID = bc[0].ID },
+                new Inventory { ItemCode = "BARE", Description = "bare item", InvGroup = "Garden", InvType = "Axes", InvBrand = "Acme", Picture2 = Png, BranchID = bc[0].ID },
+                new Inventory { ItemCode = "NEW", Description = "new item", InvGroup = "Garden", InvType = "Rakes", InvBrand = "Acme", WebPrice = 1234.5, BranchID = bc[0].ID },
                 new Inventory { ItemCode = "OLD", Description = "old axe", InvGroup = "Tools", InvType = "Axes", InvBrand = "Acme", Discountinued = true, Picture = Png, Picture2 = Png, BranchID = bc[0].ID },
             }.Select(TestDb.Row));
             foreach (var (code, b, qty, price) in new[] { ("AXE", 0, 2.5, 9.99), ("AXE", 1, 1.25, 12.5), ("AXE", 2, 100.0, 15.0), ("SAW", 0, 0.0, 20.0), ("BARE", 0, -1.0, 3.0), ("OLD", 0, 1.0, 3.0) })
@@ -61,10 +63,10 @@ public class ImageTests
     public void GetProductData_FiltersStockPriceAndMainPicture()
     {
         var all = clsImagesExport.GetProductData(TestDb.E, "*", "", "*", clsImagesExport.TableOption.InventoryTable, clsImagesExport.ImageOption.All);
-        Assert.Equal(new[] { "AXE", "BARE", "SAW" }, all.Select(p => p.sku).OrderBy(s => s));
+        Assert.Equal(new[] { "AXE", "BARE", "NEW", "SAW" }, all.Select(p => p.sku).OrderBy(s => s));
         var axe = all.Single(p => p.sku == "AXE");
         Assert.Equal((3, "instock", "1", "simple", "Steel Axe", "Tools", "Axes"), (axe.stock_quantity, axe.stock_status, axe.in_stock, axe.type, axe.name, axe.categories, axe.tags));
-        Assert.Equal(15.0.ToString("N2"), axe.regular_price);
+        Assert.Equal("15.00", axe.regular_price);
         var img = axe.imageDatas.Single();
         Assert.Equal(("AXE", "Main", "AXE-1.png", "png", "AXE-1.png"), (img.sku, img.image_type, img.file_name, img.file_extension, axe.images));
         Assert.Equal(new Size(16, 8), img.image_array.Size);
@@ -72,6 +74,8 @@ public class ImageTests
         Assert.Equal((2, "instock", "1", "variable", "SAW-1.jpg"), (saw.stock_quantity, saw.stock_status, saw.in_stock, saw.type, saw.images));
         var bare = all.Single(p => p.sku == "BARE");
         Assert.Equal((0, "outofstock", "0", "", 0), (bare.stock_quantity, bare.stock_status, bare.in_stock, bare.images, bare.imageDatas.Count));
+        var neu = all.Single(p => p.sku == "NEW");
+        Assert.Equal(("1234.50", 0, "outofstock"), (neu.regular_price, neu.stock_quantity, neu.stock_status));
 
         Assert.Equal(new[] { "AXE" }, clsImagesExport.GetProductData(TestDb.E, " tools ", "AXES", "acme", clsImagesExport.TableOption.InventoryTable, clsImagesExport.ImageOption.All).Select(p => p.sku));
         Assert.Equal(new[] { "AXE", "SAW" }, clsImagesExport.GetProductData(TestDb.E, "", "*", "", clsImagesExport.TableOption.InventoryTable, clsImagesExport.ImageOption.ImageOnly).Select(p => p.sku).OrderBy(s => s));
@@ -168,7 +172,7 @@ public class ImageTests
                 ("A1", "Red steel axe", "Tools", "Axes", "Acme"), ("A2", "Blue steel saw", "Tools", "Saws", "Acme"),
                 ("A3", "Red plastic bucket", "Garden", "Buckets", "Other"), ("A4", "Red steel axe", "Tools", "Axes", "Acme") }
                 .Select(r => new FromOctoeComm { ItemCode = r.Item1, Description = r.Item2, InvGroup = r.Item3, InvType = r.Item4, InvBrand = r.Item5,
-                    Picture = r.Item1 == "A4" ? null : (Binary)Png, Picture2 = Jpeg, image_type = "Main", file_extension = "png" }));
+                    Picture = r.Item1 == "A4" ? null : (Binary)Png, Picture2 = r.Item1 == "A3" ? null : (Binary)Jpeg, image_type = "Main", file_extension = "png" }));
             f.SubmitChanges();
         }
         var inv = new InventoryOnly { ItemCode = "A3", Barcode = "A2", InvGroup = " tools", InvType = "SAWS ", InvBrand = "other" };
@@ -177,6 +181,7 @@ public class ImageTests
         Assert.Equal(new[] { "A1" }, Find(SearchOptions.All, "steel red"));
         Assert.Equal(new[] { "A2" }, Find(SearchOptions.Barcode, "x"));
         Assert.Equal(new[] { "A3" }, Find(SearchOptions.Itemcode, "x"));
+        Assert.Null(GetImages(TestDb.F, inv, SearchOptions.Itemcode, "", false, false, false).Single().Pic2);
         Assert.Empty(Find((SearchOptions)9, "red"));
         Assert.Equal(new[] { "A1" }, Find(SearchOptions.Any, "red", g: true));
         Assert.Equal(new[] { "A2" }, Find(SearchOptions.Any, "steel", t: true));
