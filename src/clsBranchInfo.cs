@@ -121,7 +121,8 @@ namespace eCommLib
 
         /// <summary>
         /// Brings one item's group, type and brand into a branch database. It adds missing codes,
-        /// links group to type and type to brand, then rewrites the matching Inventory rows.
+        /// links group to type and type to brand, then rewrites the matching Inventory rows. A
+        /// database error reaches the caller.
         /// </summary>
         public static void UpdateInvGTB(string connectionStringB, string itemCode, string group, string type, string brand,string barcode)
         {
@@ -172,6 +173,7 @@ namespace eCommLib
             }
             catch (Exception)
             {
+                throw;
             }
         }
 

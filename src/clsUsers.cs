@@ -66,7 +66,7 @@ namespace eCommLib
         public static eCommUser GetUser(string connectionStringF,
                                         int UserID)
         {
-            FeroxeCommDataContext db = new FeroxeCommDataContext(connectionStringF);
+            using FeroxeCommDataContext db = new FeroxeCommDataContext(connectionStringF);
 
             return db.eCommUsers.Where(x => x.Id == UserID).FirstOrDefault();
         }
@@ -74,7 +74,7 @@ namespace eCommLib
         public static eCommUser GetUser(string connectionStringF,
                                         string UserName)
         {
-            FeroxeCommDataContext db = new FeroxeCommDataContext(connectionStringF);
+            using FeroxeCommDataContext db = new FeroxeCommDataContext(connectionStringF);
 
             return db.eCommUsers.Where(x => x.UserName == UserName).FirstOrDefault();
         }
@@ -82,7 +82,7 @@ namespace eCommLib
         public static int GetUserID(string connectionStringF,
                                     string UserName)
         {
-            FeroxeCommDataContext db = new FeroxeCommDataContext(connectionStringF);
+            using FeroxeCommDataContext db = new FeroxeCommDataContext(connectionStringF);
 
             return db.eCommUsers.Where(x => x.UserName == UserName).Select(x => x.Id).FirstOrDefault();
         }

@@ -87,6 +87,8 @@ public class DatabaseJobTests
             Assert.All(rows, r => Assert.Equal("tools/saws/acme", r.InventoryGroup + "/" + r.InventoryType + "/" + r.InventoryCategory));
             Assert.All(rows, r => Assert.True(r.MasterAction));
         }
+        // The group fits Codes (100) but not the branch Inventory's InventoryGroup (30): the error reaches the caller.
+        Assert.ThrowsAny<Exception>(() => clsBranchInfo.UpdateInvGTB(TestDb.B, "P1", "GARDEN TOOLS AND OUTDOOR EQUIPMENT", "saws", "acme", "222"));
     }
 
     [Fact]

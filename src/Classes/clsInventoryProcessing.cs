@@ -1269,6 +1269,8 @@ namespace eCommLib.Classes
             }
             catch (Exception)
             {
+              // The failed insert is taken back, so the next submit in the loop does not repeat it.
+              dbF.Categories.DeleteOnSubmit(c);
             }
           }
         }
