@@ -97,7 +97,7 @@ namespace eCommLib
         /// </summary>
         public static bool IsServerOpen(string HostName, int Port)
         {
-            TcpClient tempConnection = new TcpClient();
+            using TcpClient tempConnection = new TcpClient();
             bool serverPass = false;
 
             try
@@ -128,7 +128,7 @@ namespace eCommLib
         {
             try
             {
-                TcpClient tempConnection = new TcpClient();
+                using TcpClient tempConnection = new TcpClient();
                 IAsyncResult tempResult = tempConnection.BeginConnect(_HostURI, _PortNumber, null, null);
 
                 // Waits at most 2 seconds. A connection still pending after that counts as

@@ -270,9 +270,9 @@ namespace eCommLib
                     jwtToken,
                     request
                 );
-                // Success means only that UploadProductImage returned. Whatever error text it
-                // reports is passed on in Message.
-                response.CallStatusFlag = CallStatusFlag.Success;
+                // Success only when UploadProductImage reports it. Whatever error text it reports
+                // is passed on in Message.
+                response.CallStatusFlag = response.uploadResponse.errorResonseString == "Success" ? CallStatusFlag.Success : CallStatusFlag.Failure;
                 response.Message = response.uploadResponse.errorResonseString;
                 return response;
             }
@@ -723,18 +723,20 @@ namespace eCommLib
    
         /// <summary>
         /// Serializes with Newtonsoft's default settings: properties keep their C# names and null
-        /// properties are written as null. A null request gives the text null.
+        /// properties are written as null. A null request gives the text null. '&', '+' and '#' are
+        /// percent-encoded, so the JSON reaches the service as one whole query-string value; '%' is
+        /// left as it is, so text a caller has encoded already ("%26") reads as before.
         /// </summary>
         public static string BuildRequest(object request)
         {
             var jsonstring = string.Empty;
-            return JsonConvert.SerializeObject(request);
+            return JsonConvert.SerializeObject(request).Replace("&", "%26").Replace("+", "%2B").Replace("#", "%23");
         }
 
         public static string BuildAddProdRequest(AddProductRequest request)
         {
             var jsonstring = string.Empty;
-            return JsonConvert.SerializeObject(request);
+            return JsonConvert.SerializeObject(request).Replace("&", "%26").Replace("+", "%2B").Replace("#", "%23");
         }
 
         /// <summary>
@@ -746,13 +748,13 @@ namespace eCommLib
         {
             try
             {
-                var httpClient = new HttpClient() {Timeout = TimeSpan.FromMinutes(45), DefaultRequestHeaders =
+                using var httpClient = new HttpClient() {Timeout = TimeSpan.FromMinutes(45), DefaultRequestHeaders =
                 {
                     Accept = {new MediaTypeWithQualityHeaderValue("*/*")}, Connection = {"keep-alive"}
                 }};
 
                 // A timeout surfaces as TaskCanceledException and is caught by the outer catch.
-                var request = await httpClient.GetAsync(weburl);
+                using var request = await httpClient.GetAsync(weburl);
                 if (request.StatusCode == System.Net.HttpStatusCode.OK)
                 {
                     string json = request.Content.ReadAsStringAsync().Result;
@@ -785,7 +787,7 @@ namespace eCommLib
         {
             try
             {
-                var httpClient = new HttpClient()
+                using var httpClient = new HttpClient()
                 {
                     Timeout = TimeSpan.FromMinutes(45),
                     DefaultRequestHeaders =
@@ -794,7 +796,7 @@ namespace eCommLib
                 }
                 };
 
-                var request = httpClient.GetAsync(weburl).Result;
+                using var request = httpClient.GetAsync(weburl).Result;
                 if (request.StatusCode == System.Net.HttpStatusCode.OK)
                 {
                     string json = request.Content.ReadAsStringAsync().Result;

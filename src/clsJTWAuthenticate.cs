@@ -16,7 +16,7 @@ namespace eCommLib
         {
             TokenMessage jwtResponse = new TokenMessage();
             TokenRequest Token = new TokenRequest();
-            HttpClient client = new HttpClient();
+            using HttpClient client = new HttpClient();
 
             StringContent jwtContext = new StringContent("{ \"token\": \"" + TokenString + "\"}", Encoding.UTF8, "application/json");
 
@@ -33,7 +33,7 @@ namespace eCommLib
         {
             TokenMessage jwtResponse = new TokenMessage();
             TokenRequest Token = new TokenRequest();
-            HttpClient client = new HttpClient();
+            using HttpClient client = new HttpClient();
 
             StringContent jwtContext = new StringContent("{ \"token\": \"" + TokenString + "\"}", Encoding.UTF8, "application/json");
 
@@ -43,7 +43,7 @@ namespace eCommLib
 
             string JsonDeserilaize = await response.Content.ReadAsStringAsync();
 
-            if (JsonDeserilaize.Contains("200"))
+            if (response.IsSuccessStatusCode)
             {
                 Token = JsonConvert.DeserializeObject<TokenRequest>(JsonDeserilaize);
                 jwtResponse = JsonConvert.DeserializeObject<TokenMessage>(JsonDeserilaize);
@@ -318,7 +318,7 @@ namespace eCommLib
                 client.DefaultRequestHeaders.Add("Authorization", "Bearer " + Jwttoken);
 
                 // Send a GET request to the WordPress Media API to search for the image by its filename
-                HttpResponseMessage response = await client.GetAsync(wordpressMediaApiUrl + "?search=" + imageFilename);
+                HttpResponseMessage response = await client.GetAsync(wordpressMediaApiUrl + "?search=" + Uri.EscapeDataString(imageFilename));
 
                 // If the response is successful, parse the JSON response to get the media ID
                 if (response.IsSuccessStatusCode)
@@ -332,8 +332,10 @@ namespace eCommLib
                             List<MediaItem> mediaItem = JsonConvert.DeserializeObject<List<MediaItem>>(responseContent);
                             if (mediaItem != null && mediaItem.Count > 0)
                             {
-                                imageUploadResponse.mediaItemId = mediaItem[0].Id.ToString();
-                                imageUploadResponse.mediaItemUrl = mediaItem[0].source_url.ToString();
+                                // The search also finds names that only hold the text; the file of that name goes first.
+                                MediaItem match = mediaItem.FirstOrDefault(m => System.IO.Path.GetFileNameWithoutExtension(m.source_url) == imageFilename) ?? mediaItem[0];
+                                imageUploadResponse.mediaItemId = match.Id.ToString();
+                                imageUploadResponse.mediaItemUrl = match.source_url.ToString();
 
                             }
 
@@ -373,7 +375,7 @@ namespace eCommLib
                 client.DefaultRequestHeaders.Add("Authorization", "Bearer " + Jwttoken);
 
                 // Send a GET request to the WordPress Media API to search for the image by its filename
-                HttpResponseMessage response = client.GetAsync(wordpressMediaApiUrl + "?search=" + imageFilename).Result;
+                HttpResponseMessage response = client.GetAsync(wordpressMediaApiUrl + "?search=" + Uri.EscapeDataString(imageFilename)).Result;
 
                 // If the response is successful, parse the JSON response to get the media ID
                 if (response.IsSuccessStatusCode)
@@ -387,8 +389,10 @@ namespace eCommLib
                             List<MediaItem> mediaItem = JsonConvert.DeserializeObject<List<MediaItem>>(responseContent);
                             if (mediaItem != null && mediaItem.Count > 0)
                             {
-                                imageUploadResponse.mediaItemId = mediaItem[0].Id.ToString();
-                                imageUploadResponse.mediaItemUrl = mediaItem[0].source_url.ToString();
+                                // The search also finds names that only hold the text; the file of that name goes first.
+                                MediaItem match = mediaItem.FirstOrDefault(m => System.IO.Path.GetFileNameWithoutExtension(m.source_url) == imageFilename) ?? mediaItem[0];
+                                imageUploadResponse.mediaItemId = match.Id.ToString();
+                                imageUploadResponse.mediaItemUrl = match.source_url.ToString();
                             }
                         }
                         catch (Exception)
@@ -466,7 +470,7 @@ namespace eCommLib
         {
 
             AITokenMessage jwtResponse = new AITokenMessage();
-            HttpClient client = new HttpClient();
+            using HttpClient client = new HttpClient();
 
             FormUrlEncodedContent jwtContext = new FormUrlEncodedContent(new Dictionary<string, string>
 {

@@ -32,7 +32,7 @@ namespace eCommLib
                 string JsonProperty = "\"" + properyItem.Property + "\"" + ":";
                 string PropertyValue = properyItem.PropertyType == "int"
                                         ? properyItem.PropertyValue + "\n"
-                                        : "\"" + properyItem.PropertyValue.ToString() + "\"" + "\n";
+                                        : Newtonsoft.Json.JsonConvert.ToString(properyItem.PropertyValue.ToString()) + "\n";
                 
                 Result += JsonProperty + PropertyValue;
 

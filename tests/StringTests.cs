@@ -9,6 +9,7 @@ public class StringTests
     public void GetPropertyUpdate_QuotesTextAndLeavesIntsBare()
     {
         Assert.Equal("{\n  \"name\":\"Axe\"\n}", clsStringProcessing.GetPropertyUpdate("name", "Axe", "string"));
+        Assert.Equal("12\" \\ axe", (string)Newtonsoft.Json.Linq.JObject.Parse(clsStringProcessing.GetPropertyUpdate("name", "12\" \\ axe", "string"))["name"]);
         var items = new System.Collections.Generic.List<clsStringProcessing.PropertyItem>
         {
             new clsStringProcessing.PropertyItem { Property = "stock_quantity", PropertyValue = "5", PropertyType = "int" },

@@ -62,6 +62,7 @@ public class WebServiceTests
         Assert.Equal(id, (await RestService.GetProductByPerm(new GetSingleProductByPermRequest { ApiKey = Key, Permalink = added.product.permalink })).product.id);
 
         Assert.Equal("outofstock", (await RestService.SubmitProductUpdate(id, "{\"stock_quantity\":\"0\",\"stock_status\":\"outofstock\"}")).product.stock_status);
+        Assert.Equal("Salt & Pepper #2 + grinder", (await RestService.SubmitProductUpdate(id, "{\"name\":\"Salt & Pepper #2 + grinder\"}")).product.name);
         Assert.Equal(0, (await RestService.GetProduct(new GetSingleProductRequest { ApiKey = Key, ProductID = id.ToString() })).product.stock_quantity);
         Assert.Equal(CallStatusFlag.Success, (await RestService.SubmitDeleteProduct(id.ToString())).CallStatusFlag);
         await RestService.SubmitDeleteProduct(sync.product.id.ToString());
@@ -88,6 +89,9 @@ public class WebServiceTests
         var viaStore = await RestService.AddImageAsync(new AddImageRequest { ApiKey = Key, uploadSource = Image($"store{u}") });
         Assert.Equal(CallStatusFlag.Success, viaStore.CallStatusFlag);
         Assert.Equal(viaStore.uploadResponse.mediaItemUrl, (await CheckIfImageUploaded(GetTokenString(), $"store{u}")).mediaItemUrl);
+
+        var empty = await RestService.SubmitAddImage(new ImageUploadSource { imageSource = new byte[0], filename = $"empty{u}.png", fileExt = "png" });
+        Assert.Equal(CallStatusFlag.Failure, empty.CallStatusFlag);
 
         Constants.JTWPassword = "wrong";
         var refused = await RestService.SubmitAddImage(Image($"no{u}"));
