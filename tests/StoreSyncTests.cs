@@ -136,6 +136,8 @@ public class StoreSyncTests
         var storeSub = (await RestService.GetACategory(new GetSingleCategoryRequest { ApiKey = Key, CategoryID = sub.CatID.ToString() })).category;
         Assert.Equal(("Crossbows " + n, top.CatID, "subcategories"), (storeSub.name, storeSub.parent, storeSub.display));
         Assert.Equal((top.CatID, true), (sub.ParentID, sub.Published));
+        // The store refuses a second top-level category of the same name.
+        Assert.False(await add(null, Put(new Category { CatName = "Archery & Bows " + n, Description = "Twin " + n }), false));
 
         var failed = Put(new Category { CatName = "Failed " + n, Description = "Failed" });
         Constants.ProductURL = "http://127.0.0.1:5080/store/gone/";
@@ -313,5 +315,7 @@ public class StoreSyncTests
         Assert.True(await clsInventoryProcessing.UpdateProductOnHandQty(new clsInventoryProcessing.ProductOnHandUpdate { WCid = p.id, OnHandQty = 0 }));
         Assert.Equal((0, "outofstock"), await Stock());
         Assert.False(await clsInventoryProcessing.UpdateProductOnHandQty(new clsInventoryProcessing.ProductOnHandUpdate { WCid = 999999, OnHandQty = 1 }));
+        Constants.ProductURL = "http://127.0.0.1:5080/store/gone/";
+        Assert.False(await clsInventoryProcessing.UpdateProductOnHandQty(new clsInventoryProcessing.ProductOnHandUpdate { WCid = p.id, OnHandQty = 1 }));
     }
 }

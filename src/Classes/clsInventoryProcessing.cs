@@ -1695,8 +1695,8 @@ namespace eCommLib.Classes
       jo.JsonString = Newtonsoft.Json.JsonConvert.SerializeObject(cust);
       response = await RestService.AddCategory(jo);
 
-      // A null response leaves the local row untouched and returns false.
-      if (response != null)
+      // A null or failed response leaves the local row untouched and returns false.
+      if (response != null && response.CallStatusFlag == RestClasses.CallStatusFlag.Success)
       {
         using (var dbF = new FeroxeCommDataContext(connectionStringF))
         {
@@ -1769,8 +1769,8 @@ namespace eCommLib.Classes
       jo.JsonString = Newtonsoft.Json.JsonConvert.SerializeObject(cust);
       response = RestService.AddCategorySync(jo);
 
-      // A null response leaves the local row untouched and returns false.
-      if (response != null)
+      // A null or failed response leaves the local row untouched and returns false.
+      if (response != null && response.CallStatusFlag == RestClasses.CallStatusFlag.Success)
       {
         using (var dbF = new FeroxeCommDataContext(connectionStringF))
         {
@@ -1797,7 +1797,7 @@ namespace eCommLib.Classes
     }
     /// <summary>
     /// Always creates the tag through AddTag, then links the local row by its Id to the returned
-    /// store id. A null response leaves the row unchanged and returns false.
+    /// store id. A null or failed response leaves the row unchanged and returns false.
     /// </summary>
     public static async Task<bool> AddUpdateTag(string connectionStringF, Tag SelectedTag)
     {
@@ -1831,7 +1831,7 @@ namespace eCommLib.Classes
       jo.JsonString = Newtonsoft.Json.JsonConvert.SerializeObject(cust);
       response = await RestService.AddTag(jo);
 
-      if (response != null)
+      if (response != null && response.CallStatusFlag == RestClasses.CallStatusFlag.Success)
       {
         using (var dbF = new FeroxeCommDataContext(connectionStringF))
         {
@@ -1849,8 +1849,8 @@ namespace eCommLib.Classes
     }
 
     /// <summary>
-    /// Always creates the brand through AddBrand, then links the local row by Id. A null response
-    /// returns false.
+    /// Always creates the brand through AddBrand, then links the local row by Id. A null or failed
+    /// response returns false.
     /// </summary>
     public static async Task<bool> AddUpdateBrand(string connectionStringF, Brand SelectedBrand)
     {
@@ -1884,7 +1884,7 @@ namespace eCommLib.Classes
       jo.JsonString = Newtonsoft.Json.JsonConvert.SerializeObject(cust);
       response = await RestService.AddBrand(jo);
 
-      if (response != null)
+      if (response != null && response.CallStatusFlag == RestClasses.CallStatusFlag.Success)
       {
         using (var dbF = new FeroxeCommDataContext(connectionStringF))
         {
@@ -1936,7 +1936,7 @@ namespace eCommLib.Classes
       jo.JsonString = Newtonsoft.Json.JsonConvert.SerializeObject(cust);
       response = RestService.AddTagSync(jo);
 
-      if (response != null)
+      if (response != null && response.CallStatusFlag == RestClasses.CallStatusFlag.Success)
       {
         using (var dbF = new FeroxeCommDataContext(connectionStringF))
         {
@@ -2100,8 +2100,9 @@ namespace eCommLib.Classes
 
       response = await RestService.SubmitProductUpdate(productOnHandUpdate.WCid, updateJson);
 
-      // Success depends on the flag's text being exactly "Success". Any other value returns false.
-      if (response.CallStatusFlag.ToString() == "Success")
+      // Success depends on the flag's text being exactly "Success". Any other value, or no
+      // response, returns false.
+      if (response != null && response.CallStatusFlag.ToString() == "Success")
       {
         success = true;
       }
@@ -2229,8 +2230,8 @@ namespace eCommLib.Classes
 
     /// <summary>
     /// The local term is inserted without a duplicate check. Only an existing calibre is relinked;
-    /// unlike UpdateAttributesTermsFromEcomm, no calibre row is created. A null response is
-    /// returned as is, with nothing stored.
+    /// unlike UpdateAttributesTermsFromEcomm, no calibre row is created. A null or failed response
+    /// is returned as is, with nothing stored.
     /// </summary>
     public static async Task<RestClasses.AddAttributeTermResponse> AddAttributeTerm(string connectionStringF, int AttributeId, string Calibre)
     {
@@ -2249,7 +2250,7 @@ namespace eCommLib.Classes
       jo.JsonString = Newtonsoft.Json.JsonConvert.SerializeObject(att);
       response = await RestService.AddAttributeTerm(jo);
 
-      if (response != null)
+      if (response != null && response.CallStatusFlag == RestClasses.CallStatusFlag.Success)
       {
         using (var dbF = new FeroxeCommDataContext(connectionStringF))
         {
