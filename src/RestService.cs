@@ -736,7 +736,7 @@ namespace eCommLib
         public static string BuildAddProdRequest(AddProductRequest request)
         {
             var jsonstring = string.Empty;
-            return JsonConvert.SerializeObject(request).Replace("&", "%26").Replace("+", "%2B").Replace("#", "%23");
+            return BuildRequest(request);
         }
 
         /// <summary>
