@@ -77,7 +77,7 @@ namespace eCommLib
             public static async Task<GetUpdateProductResponse> SubmitProductUpdate(int WCId, string jsonData)
             {
                 var request = new GetUpdateProductRequest();
-                var GetUpdateProductResponse = new GetUpdateProductResponse();
+                var response = new GetUpdateProductResponse();
 
                 request.ApiKey = Constants.ApiKey;
                 request.UserName = PubClass.UserName;
@@ -86,14 +86,14 @@ namespace eCommLib
 
                 try
                 {
-                    GetUpdateProductResponse = await UpdateProduct(request);
+                    response = await UpdateProduct(request);
                 }
                 catch (Exception ex)
                 {
-                    return GetUpdateProductResponse;
+                    return response;
                 }
 
-                return GetUpdateProductResponse;
+                return response;
             }
 
             /// <summary>
@@ -754,10 +754,10 @@ namespace eCommLib
                 }};
 
                 // A timeout surfaces as TaskCanceledException and is caught by the outer catch.
-                using var request = await httpClient.GetAsync(weburl);
-                if (request.StatusCode == System.Net.HttpStatusCode.OK)
+                using var response = await httpClient.GetAsync(weburl);
+                if (response.StatusCode == System.Net.HttpStatusCode.OK)
                 {
-                    string json = request.Content.ReadAsStringAsync().Result;
+                    string json = response.Content.ReadAsStringAsync().Result;
 
                     try
                     {
@@ -796,10 +796,10 @@ namespace eCommLib
                 }
                 };
 
-                using var request = httpClient.GetAsync(weburl).Result;
-                if (request.StatusCode == System.Net.HttpStatusCode.OK)
+                using var response = httpClient.GetAsync(weburl).Result;
+                if (response.StatusCode == System.Net.HttpStatusCode.OK)
                 {
-                    string json = request.Content.ReadAsStringAsync().Result;
+                    string json = response.Content.ReadAsStringAsync().Result;
 
                     try
                     {

@@ -252,7 +252,7 @@ namespace eCommLib
         {
          
 
-         List<ProductData> proditem = new List<ProductData>();
+         List<ProductData> products = new List<ProductData>();
             using (eCommDataContext eComm = new eCommDataContext(connectionStringE))
             {
                 System.Linq.Expressions.Expression<Func<Inventory,bool>>  IWhereClause = PredicateBuilder.True<Inventory>();
@@ -286,7 +286,7 @@ namespace eCommLib
                // rows for alias items. Totals of zero or less become 0 and outofstock: quantities
                // 5 and -2 give 3 and instock, -4 and 1 give 0. images is only a marker here and
                // regular_price is replaced below.
-               proditem = eComm.Inventories.Where(IWhereClause)
+               products = eComm.Inventories.Where(IWhereClause)
 .Select(x => new ProductData() {
    sku = x.ItemCode, 
    name = clsGeneral.TitleCaseString(x.Description), 
@@ -324,7 +324,7 @@ namespace eCommLib
 
 
 
-         foreach (ProductData p in proditem)
+         foreach (ProductData p in products)
             {
                // WebPrice is written first because GetRegularPrice reads it back; swapping these
                // would export the previous price.
@@ -351,7 +351,7 @@ namespace eCommLib
                 }
             }
 
-            return proditem;
+            return products;
 
         }
 
@@ -386,8 +386,8 @@ namespace eCommLib
       public static System.Drawing.Image GetPict1Image(string connectionStringE, string ItemCode, out string fileExtension)
       {
           
-        using eCommDataContext eccc = new eCommDataContext(connectionStringE);
-        Inventory inv = eccc.Inventories.Where(x=>x.ItemCode == ItemCode).FirstOrDefault();
+        using eCommDataContext eComm = new eCommDataContext(connectionStringE);
+        Inventory inv = eComm.Inventories.Where(x=>x.ItemCode == ItemCode).FirstOrDefault();
         byte[] imgData = inv.Picture.ToArray();
         fileExtension = PictureHelper.TryGetExtension(imgData);
         return byteArrayToImage(imgData);
@@ -485,8 +485,8 @@ namespace eCommLib
 
         public static String GetImageFileExtension(string connectionStringE, string ItemCode)
         {
-            using eCommDataContext eccc = new eCommDataContext(connectionStringE);
-            Inventory inv = eccc.Inventories.Where(x => x.ItemCode == ItemCode).FirstOrDefault();
+            using eCommDataContext eComm = new eCommDataContext(connectionStringE);
+            Inventory inv = eComm.Inventories.Where(x => x.ItemCode == ItemCode).FirstOrDefault();
             byte[] imgData = inv.Picture.ToArray();
             return PictureHelper.TryGetExtension(imgData);
         }

@@ -311,7 +311,7 @@ namespace eCommLib.Classes
     /// </summary>
     public static async Task<List<InvGTB>> GetGTBLookupListAsync(string connectionStringE, GTBOption GTBOpt)
     {
-      List<InvGTB> GTB = new List<InvGTB>();
+      List<InvGTB> returnList = new List<InvGTB>();
 
       int maxRetries = 3; // Maximum number of times to retry the operation
       int retryCount = 0;
@@ -327,41 +327,41 @@ namespace eCommLib.Classes
             switch (GTBOpt)
             {
               case GTBOption.InvGroup:
-                GTB = dbE.InventoryOnlies.Where(x => x.BranchConnection.AllowEComm)
+                returnList = dbE.InventoryOnlies.Where(x => x.BranchConnection.AllowEComm)
                                         .Select(x => new InvGTB { GTB = x.InvGroup })
                                         .Distinct()
                                         .OrderBy(x => x.GTB)
                                         .ToList();
                 break;
               case GTBOption.InvTyp:
-                GTB = dbE.InventoryOnlies.Where(x => x.BranchConnection.AllowEComm == true)
+                returnList = dbE.InventoryOnlies.Where(x => x.BranchConnection.AllowEComm == true)
                                         .Select(x => new InvGTB { GTB = x.InvType })
                                         .Distinct()
                                         .OrderBy(x => x.GTB)
                                         .ToList();
                 break;
               case GTBOption.InvBrand:
-                GTB = dbE.InventoryOnlies.Where(x => x.BranchConnection.AllowEComm == true)
+                returnList = dbE.InventoryOnlies.Where(x => x.BranchConnection.AllowEComm == true)
                                         .Select(x => new InvGTB { GTB = x.InvBrand })
                                         .Distinct()
                                         .OrderBy(x => x.GTB)
                                         .ToList();
                 break;
               case GTBOption.InvCal:
-                GTB = dbE.InventoryOnlies.Where(x => x.BranchConnection.AllowEComm == true)
+                returnList = dbE.InventoryOnlies.Where(x => x.BranchConnection.AllowEComm == true)
                                         .Select(x => new InvGTB { GTB = x.InvCalibre })
                                         .Distinct()
                                         .OrderBy(x => x.GTB)
                                         .ToList();
                 break;
               case GTBOption.Colour:
-                GTB = dbE.BranchInventoryAlias.Select(x => new InvGTB { GTB = x.Colour })
+                returnList = dbE.BranchInventoryAlias.Select(x => new InvGTB { GTB = x.Colour })
                                             .Distinct()
                                             .OrderBy(x => x.GTB)
                                             .ToList();
                 break;
               case GTBOption.Size:
-                GTB = dbE.BranchInventoryAlias.Select(x => new InvGTB { GTB = x.Size })
+                returnList = dbE.BranchInventoryAlias.Select(x => new InvGTB { GTB = x.Size })
                                             .Distinct()
                                             .OrderBy(x => x.GTB)
                                             .ToList();
@@ -391,12 +391,12 @@ namespace eCommLib.Classes
         }
       }
 
-      foreach (var gtb in GTB)
+      foreach (var gtb in returnList)
       {
         gtb.GTB = clsStringProcessing.TitleCaseString(gtb.GTB);
       }
 
-      return GTB;
+      return returnList;
     }
 
     /// <summary>
@@ -812,14 +812,14 @@ namespace eCommLib.Classes
     /// </summary>
     public static string GetInventoryBranchID(string connectionStringE, string Itemcode)
     {
-      string BranchID = "NA";
+      string branchCode = "NA";
 
       using (var dbE = new eCommDataContext(connectionStringE))
       {
-        BranchID = dbE.Inventories.Where(x => x.ItemCode == Itemcode).Select(x => x.BranchConnection.BranchCode).FirstOrDefault();
+        branchCode = dbE.Inventories.Where(x => x.ItemCode == Itemcode).Select(x => x.BranchConnection.BranchCode).FirstOrDefault();
       }
 
-      return BranchID;
+      return branchCode;
     }
 
     /// <summary>
@@ -967,7 +967,7 @@ namespace eCommLib.Classes
 
       using (var db = new eCommDataContext(connectionStringE))
       {
-        Inventory item = db.Inventories.Where(WH => WH.ItemCode.Trim().ToUpper() == ItemCode.Trim().ToUpper()).FirstOrDefault();
+        Inventory item = db.Inventories.Where(x => x.ItemCode.Trim().ToUpper() == ItemCode.Trim().ToUpper()).FirstOrDefault();
         if (item == null)
           return false;
         else
@@ -982,7 +982,7 @@ namespace eCommLib.Classes
     {
       using (var db = new eCommDataContext(connectionStringE))
       {
-        Inventory item = db.Inventories.Where(WH => WH.Barcode.Trim().ToUpper() == ItemCode.Trim().ToUpper()).FirstOrDefault();
+        Inventory item = db.Inventories.Where(x => x.Barcode.Trim().ToUpper() == ItemCode.Trim().ToUpper()).FirstOrDefault();
         if (item == null)
           return false;
         else
@@ -1586,7 +1586,7 @@ namespace eCommLib.Classes
     /// </summary>
     public static double GetProductOnHandQty(string connectionStringE, string ItemCode)
     {
-      double DefaultStockQty = 0;
+      double totalOnHandQty = 0;
 
       using (var db = new eCommDataContext(connectionStringE))
       {
@@ -1600,13 +1600,13 @@ namespace eCommLib.Classes
           // has 3 + 2, branch B has 4 + 0 and branch C has no row, so the total is 9. The item
           // code must match exactly here, while IsItemInMasterInventoryByItemCode trims and
           // ignores case.
-          DefaultStockQty += db.BranchInventories.Where(x => x.BranchID == bc.ID && x.ItemCode == ItemCode).Select(x => x.OnHandQty + x.ConsOnHandQty).FirstOrDefault();
+          totalOnHandQty += db.BranchInventories.Where(x => x.BranchID == bc.ID && x.ItemCode == ItemCode).Select(x => x.OnHandQty + x.ConsOnHandQty).FirstOrDefault();
         }
 
       }
 
 
-      return DefaultStockQty;
+      return totalOnHandQty;
     }
 
     /// <summary>
@@ -1652,17 +1652,17 @@ namespace eCommLib.Classes
     {
       bool success = false;
 
-      RestClasses.Category cust = new RestClasses.Category();
+      RestClasses.Category category = new RestClasses.Category();
 
       if (IsSubCategory)
       {
-        cust.parent = Target.CatID;
-        cust.display = "subcategories";
+        category.parent = Target.CatID;
+        category.display = "subcategories";
       }
       else
       {
-        cust.parent = 0;
-        cust.display = "default";
+        category.parent = 0;
+        category.display = "default";
       }
 
       // "amp;" is removed first, turning "&amp;" into "&". Every "&" then becomes "%26". Example:
@@ -1671,28 +1671,28 @@ namespace eCommLib.Classes
 
       desc = desc.Contains("&") ? desc.Replace("&", "%26") : desc;
 
-      cust.description = clsStringProcessing.TitleCaseString(desc);
-      cust.menu_order = 0;
+      category.description = clsStringProcessing.TitleCaseString(desc);
+      category.menu_order = 0;
 
       string CatName = Selected.CatName.Replace("amp;", "");
 
       CatName = CatName.Contains("&") ? CatName.Replace("&", "%26") : CatName;
 
-      cust.name = clsStringProcessing.TitleCaseString(CatName);
+      category.name = clsStringProcessing.TitleCaseString(CatName);
 
       // The slug is built from Description, not from CatName.
       string slug = Selected.Description.Replace("amp;", "");
 
       slug = slug.Contains("&") ? slug.Replace("&", "%26") : slug;
 
-      cust.slug = slug;
+      category.slug = slug;
 
       RestClasses.AddCategoryRequest jo = new RestClasses.AddCategoryRequest();
       RestClasses.AddCategoryResponse response = new RestClasses.AddCategoryResponse();
 
       jo.ApiKey = Constants.ApiKey;
       jo.UserName = eCommLib.Classes.PubClass.UserName;
-      jo.JsonString = Newtonsoft.Json.JsonConvert.SerializeObject(cust);
+      jo.JsonString = Newtonsoft.Json.JsonConvert.SerializeObject(category);
       response = await RestService.AddCategory(jo);
 
       // A null or failed response leaves the local row untouched and returns false.
@@ -1728,17 +1728,17 @@ namespace eCommLib.Classes
     {
       bool success = false;
 
-      RestClasses.Category cust = new RestClasses.Category();
+      RestClasses.Category category = new RestClasses.Category();
 
       if (IsSubCategory)
       {
-        cust.parent = Target.CatID;
-        cust.display = "subcategories";
+        category.parent = Target.CatID;
+        category.display = "subcategories";
       }
       else
       {
-        cust.parent = 0;
-        cust.display = "default";
+        category.parent = 0;
+        category.display = "default";
       }
 
       // Same text handling as AddCategory: "amp;" is removed, then "&" becomes "%26".
@@ -1746,27 +1746,27 @@ namespace eCommLib.Classes
 
       desc = desc.Contains("&") ? desc.Replace("&", "%26") : desc;
 
-      cust.description = clsStringProcessing.TitleCaseString(desc);
-      cust.menu_order = 0;
+      category.description = clsStringProcessing.TitleCaseString(desc);
+      category.menu_order = 0;
 
       string CatName = Selected.CatName.Replace("amp;", "");
 
       CatName = CatName.Contains("&") ? CatName.Replace("&", "%26") : CatName;
 
-      cust.name = clsStringProcessing.TitleCaseString(CatName);
+      category.name = clsStringProcessing.TitleCaseString(CatName);
 
       string slug = Selected.Description.Replace("amp;", "");
 
       slug = slug.Contains("&") ? slug.Replace("&", "%26") : slug;
 
-      cust.slug = slug;
+      category.slug = slug;
 
       RestClasses.AddCategoryRequest jo = new RestClasses.AddCategoryRequest();
       RestClasses.AddCategoryResponse response = new RestClasses.AddCategoryResponse();
 
       jo.ApiKey = Constants.ApiKey;
       jo.UserName = eCommLib.Classes.PubClass.UserName;
-      jo.JsonString = Newtonsoft.Json.JsonConvert.SerializeObject(cust);
+      jo.JsonString = Newtonsoft.Json.JsonConvert.SerializeObject(category);
       response = RestService.AddCategorySync(jo);
 
       // A null or failed response leaves the local row untouched and returns false.
@@ -1803,32 +1803,32 @@ namespace eCommLib.Classes
     {
       bool success = false;
 
-      RestClasses.ProductTag cust = new RestClasses.ProductTag();
+      RestClasses.ProductTag tag = new RestClasses.ProductTag();
 
       string Name = SelectedTag.TagName.Replace("amp;", "");
 
       Name = Name.Contains("&") ? Name.Replace("&", "%26") : Name;
 
-      cust.name = clsStringProcessing.TitleCaseString(Name);
+      tag.name = clsStringProcessing.TitleCaseString(Name);
 
       string desc = SelectedTag.Description.Replace("amp;", "");
 
       desc = desc.Contains("&") ? desc.Replace("&", "%26") : desc;
 
-      cust.description = clsStringProcessing.TitleCaseString(desc);
+      tag.description = clsStringProcessing.TitleCaseString(desc);
 
       string slug = SelectedTag.Description.Replace("amp;", "");
 
       slug = slug.Contains("&") ? slug.Replace("&", "%26") : slug;
 
-      cust.slug = slug;
+      tag.slug = slug;
 
       RestClasses.AddTagRequest jo = new RestClasses.AddTagRequest();
       RestClasses.AddTagResponse response = new RestClasses.AddTagResponse();
 
       jo.ApiKey = Constants.ApiKey;
       jo.UserName = eCommLib.Classes.PubClass.UserName;
-      jo.JsonString = Newtonsoft.Json.JsonConvert.SerializeObject(cust);
+      jo.JsonString = Newtonsoft.Json.JsonConvert.SerializeObject(tag);
       response = await RestService.AddTag(jo);
 
       if (response != null && response.CallStatusFlag == RestClasses.CallStatusFlag.Success)
@@ -1856,32 +1856,32 @@ namespace eCommLib.Classes
     {
       bool success = false;
 
-      RestClasses.ProductBrand cust = new RestClasses.ProductBrand();
+      RestClasses.ProductBrand brand = new RestClasses.ProductBrand();
 
       string Name = SelectedBrand.BrandName.Replace("amp;", "");
 
       Name = Name.Contains("&") ? Name.Replace("&", "%26") : Name;
 
-      cust.name = clsStringProcessing.TitleCaseString(Name);
+      brand.name = clsStringProcessing.TitleCaseString(Name);
 
       string desc = SelectedBrand.Description.Replace("amp;", "");
 
       desc = desc.Contains("&") ? desc.Replace("&", "%26") : desc;
 
-      cust.description = clsStringProcessing.TitleCaseString(desc);
+      brand.description = clsStringProcessing.TitleCaseString(desc);
 
       string slug = SelectedBrand.Description.Replace("amp;", "");
 
       slug = slug.Contains("&") ? slug.Replace("&", "%26") : slug;
 
-      cust.slug = slug;
+      brand.slug = slug;
 
       RestClasses.AddBrandRequest jo = new RestClasses.AddBrandRequest();
       RestClasses.AddBrandResponse response = new RestClasses.AddBrandResponse();
 
       jo.ApiKey = Constants.ApiKey;
       jo.UserName = eCommLib.Classes.PubClass.UserName;
-      jo.JsonString = Newtonsoft.Json.JsonConvert.SerializeObject(cust);
+      jo.JsonString = Newtonsoft.Json.JsonConvert.SerializeObject(brand);
       response = await RestService.AddBrand(jo);
 
       if (response != null && response.CallStatusFlag == RestClasses.CallStatusFlag.Success)
@@ -1908,32 +1908,32 @@ namespace eCommLib.Classes
     {
       bool success = false;
 
-      RestClasses.ProductTag cust = new RestClasses.ProductTag();
+      RestClasses.ProductTag tag = new RestClasses.ProductTag();
 
       string Name = SelectedTag.TagName.Replace("amp;", "");
 
       Name = Name.Contains("&") ? Name.Replace("&", "%26") : Name;
 
-      cust.name = clsStringProcessing.TitleCaseString(Name);
+      tag.name = clsStringProcessing.TitleCaseString(Name);
 
       string desc = SelectedTag.Description.Replace("amp;", "");
 
       desc = desc.Contains("&") ? desc.Replace("&", "%26") : desc;
 
-      cust.description = clsStringProcessing.TitleCaseString(desc);
+      tag.description = clsStringProcessing.TitleCaseString(desc);
 
       string slug = SelectedTag.Description.Replace("amp;", "");
 
       slug = slug.Contains("&") ? slug.Replace("&", "%26") : slug;
 
-      cust.slug = slug;
+      tag.slug = slug;
 
       RestClasses.AddTagRequest jo = new RestClasses.AddTagRequest();
       RestClasses.AddTagResponse response = new RestClasses.AddTagResponse();
 
       jo.ApiKey = Constants.ApiKey;
       jo.UserName = eCommLib.Classes.PubClass.UserName;
-      jo.JsonString = Newtonsoft.Json.JsonConvert.SerializeObject(cust);
+      jo.JsonString = Newtonsoft.Json.JsonConvert.SerializeObject(tag);
       response = RestService.AddTagSync(jo);
 
       if (response != null && response.CallStatusFlag == RestClasses.CallStatusFlag.Success)
@@ -2219,13 +2219,13 @@ namespace eCommLib.Classes
     /// </summary>
     public static AttributeTerm GetAttributeTermID(string connectionStringF, int AttributeID, string calibreDesc)
     {
-      AttributeTerm AttributeTermID = new AttributeTerm();
+      AttributeTerm attributeTerm = new AttributeTerm();
 
       using (var dbF = new FeroxeCommDataContext(connectionStringF))
       {
-        AttributeTermID = dbF.AttributeTerms.Where(x => x.name.ToUpper().Trim() == calibreDesc.ToUpper().Trim() && x.AttributeID == AttributeID).FirstOrDefault();
+        attributeTerm = dbF.AttributeTerms.Where(x => x.name.ToUpper().Trim() == calibreDesc.ToUpper().Trim() && x.AttributeID == AttributeID).FirstOrDefault();
       }
-      return AttributeTermID;
+      return attributeTerm;
     }
 
     /// <summary>
@@ -2291,7 +2291,7 @@ namespace eCommLib.Classes
 
       eCommDataContext dbE = new eCommDataContext(connectionStringE);
 
-      return dbE.Inventories.Where(InvNo => InvNo.WCId == WCID).Select(x => x.InvGroup).FirstOrDefault();
+      return dbE.Inventories.Where(x => x.WCId == WCID).Select(x => x.InvGroup).FirstOrDefault();
     }
 
     /// <summary>
@@ -2302,7 +2302,7 @@ namespace eCommLib.Classes
 
       eCommDataContext dbE = new eCommDataContext(connectionStringE);
 
-      return dbE.Inventories.Where(InvNo => InvNo.WCId == WCID).Select(x => x.restricted).FirstOrDefault();
+      return dbE.Inventories.Where(x => x.WCId == WCID).Select(x => x.restricted).FirstOrDefault();
     }
     /// <summary>
     /// Filters on the Published column, not on BrandID.
