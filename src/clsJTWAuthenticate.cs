@@ -18,11 +18,11 @@ namespace eCommLib
             TokenRequest Token = new TokenRequest();
             using HttpClient client = new HttpClient();
 
-            StringContent jwtContext = new StringContent("{ \"token\": \"" + TokenString + "\"}", Encoding.UTF8, "application/json");
+            StringContent jwtContent = new StringContent("{ \"token\": \"" + TokenString + "\"}", Encoding.UTF8, "application/json");
 
             client.DefaultRequestHeaders.Add("Authorization", "Bearer " + TokenString);
 
-            HttpResponseMessage response = await client.PostAsync(Constants.JTWBaseURL + Constants.JTWTokenValidateURL, jwtContext);
+            HttpResponseMessage response = await client.PostAsync(Constants.JTWBaseURL + Constants.JTWTokenValidateURL, jwtContent);
 
             jwtResponse = JsonConvert.DeserializeObject<TokenMessage>(await response.Content.ReadAsStringAsync());
 
@@ -35,22 +35,22 @@ namespace eCommLib
             TokenRequest Token = new TokenRequest();
             using HttpClient client = new HttpClient();
 
-            StringContent jwtContext = new StringContent("{ \"token\": \"" + TokenString + "\"}", Encoding.UTF8, "application/json");
+            StringContent jwtContent = new StringContent("{ \"token\": \"" + TokenString + "\"}", Encoding.UTF8, "application/json");
 
             client.DefaultRequestHeaders.Add("Authorization", "Bearer " + TokenString);
 
-            HttpResponseMessage response = await client.PostAsync(Constants.JTWBaseURL + Constants.JTWTokenRefreshURL, jwtContext);
+            HttpResponseMessage response = await client.PostAsync(Constants.JTWBaseURL + Constants.JTWTokenRefreshURL, jwtContent);
 
-            string JsonDeserilaize = await response.Content.ReadAsStringAsync();
+            string responseJson = await response.Content.ReadAsStringAsync();
 
             if (response.IsSuccessStatusCode)
             {
-                Token = JsonConvert.DeserializeObject<TokenRequest>(JsonDeserilaize);
-                jwtResponse = JsonConvert.DeserializeObject<TokenMessage>(JsonDeserilaize);
+                Token = JsonConvert.DeserializeObject<TokenRequest>(responseJson);
+                jwtResponse = JsonConvert.DeserializeObject<TokenMessage>(responseJson);
             }
             else
             {
-                jwtResponse = JsonConvert.DeserializeObject<TokenMessage>(JsonDeserilaize);
+                jwtResponse = JsonConvert.DeserializeObject<TokenMessage>(responseJson);
             }
 
             return new Tuple<TokenRequest, TokenMessage>(Token, jwtResponse);
@@ -69,23 +69,23 @@ namespace eCommLib
                 });
 
                 HttpResponseMessage httpResponseMessage = await client.PostAsync(Constants.JTWBaseURL + Constants.JTWTokenURL, content);
-                string jsonDeserilaize = await httpResponseMessage.Content.ReadAsStringAsync();
-                JwtResponse jWPluginResponse = new JwtResponse();
+                string responseJson = await httpResponseMessage.Content.ReadAsStringAsync();
+                JwtResponse jwtResponse = new JwtResponse();
 
                 if (httpResponseMessage.IsSuccessStatusCode)
                 {
                     switch (Constants.JwtPluginType)
                     {
                         case JwtPluginType.JwtAuth:
-                           jWPluginResponse.AuthPlugin = new JwtAuthResponse
+                           jwtResponse.AuthPlugin = new JwtAuthResponse
                             {
-                                Token = JsonConvert.DeserializeObject<TokenRequest>(jsonDeserilaize),
-                                Message = JsonConvert.DeserializeObject<TokenMessage>(jsonDeserilaize)
+                                Token = JsonConvert.DeserializeObject<TokenRequest>(responseJson),
+                                Message = JsonConvert.DeserializeObject<TokenMessage>(responseJson)
                             };
                             break;
 
                         case JwtPluginType.JwtAuthenticationForWpApi:
-                            jWPluginResponse.ApiPlugin = JsonConvert.DeserializeObject<JwtApiResponse>(jsonDeserilaize);
+                            jwtResponse.ApiPlugin = JsonConvert.DeserializeObject<JwtApiResponse>(responseJson);
                             break;
 
                         default:
@@ -94,10 +94,10 @@ namespace eCommLib
                 }
                 else
                 {
-                    jWPluginResponse.Error = JsonConvert.DeserializeObject<JwtErrorResponse>(jsonDeserilaize);
+                    jwtResponse.Error = JsonConvert.DeserializeObject<JwtErrorResponse>(responseJson);
                 }
 
-                return jWPluginResponse;
+                return jwtResponse;
             }
         }
 
@@ -126,8 +126,7 @@ namespace eCommLib
             }
 
 
-            DateTime? JwtTokenExpiry;
-            JwtTokenExpiry = Constants.GetExpiryFromJwt(tokenString);
+            DateTime? JwtTokenExpiry = Constants.GetExpiryFromJwt(tokenString);
 
             if (JwtTokenExpiry.HasValue)
             {
@@ -309,13 +308,11 @@ namespace eCommLib
 
             string imageFilename = ImageName;
 
-            string Jwttoken = Token;
-
             // Create an HttpClient instance
             using (HttpClient client = new HttpClient())
             {
                 // Set the Authorization header with the Bearer token
-                client.DefaultRequestHeaders.Add("Authorization", "Bearer " + Jwttoken);
+                client.DefaultRequestHeaders.Add("Authorization", "Bearer " + Token);
 
                 // Send a GET request to the WordPress Media API to search for the image by its filename
                 HttpResponseMessage response = await client.GetAsync(wordpressMediaApiUrl + "?search=" + Uri.EscapeDataString(imageFilename));
@@ -366,13 +363,11 @@ namespace eCommLib
 
             string imageFilename = ImageName;
 
-            string Jwttoken = Token;
-
             // Create an HttpClient instance
             using (HttpClient client = new HttpClient())
             {
                 // Set the Authorization header with the Bearer token
-                client.DefaultRequestHeaders.Add("Authorization", "Bearer " + Jwttoken);
+                client.DefaultRequestHeaders.Add("Authorization", "Bearer " + Token);
 
                 // Send a GET request to the WordPress Media API to search for the image by its filename
                 HttpResponseMessage response = client.GetAsync(wordpressMediaApiUrl + "?search=" + Uri.EscapeDataString(imageFilename)).Result;
@@ -472,23 +467,23 @@ namespace eCommLib
             AITokenMessage jwtResponse = new AITokenMessage();
             using HttpClient client = new HttpClient();
 
-            FormUrlEncodedContent jwtContext = new FormUrlEncodedContent(new Dictionary<string, string>
+            FormUrlEncodedContent jwtContent = new FormUrlEncodedContent(new Dictionary<string, string>
 {
     { "username", UserName },
     { "password", Password }
 });
 
-            HttpResponseMessage response = await client.PostAsync(Constants.AIJTWBaseURL + Constants.AIJTWTokenURL, jwtContext);
+            HttpResponseMessage response = await client.PostAsync(Constants.AIJTWBaseURL + Constants.AIJTWTokenURL, jwtContent);
 
-            string JsonDeserilaize = await response.Content.ReadAsStringAsync();
+            string responseJson = await response.Content.ReadAsStringAsync();
 
-            if (JsonDeserilaize.Contains("Invalid username or password"))
+            if (responseJson.Contains("Invalid username or password"))
             {
-                jwtResponse = JsonConvert.DeserializeObject<AITokenMessage>(JsonDeserilaize);
+                jwtResponse = JsonConvert.DeserializeObject<AITokenMessage>(responseJson);
             }
             else
             {
-                jwtResponse = JsonConvert.DeserializeObject<AITokenMessage>(JsonDeserilaize);
+                jwtResponse = JsonConvert.DeserializeObject<AITokenMessage>(responseJson);
             }
 
             return jwtResponse;
