@@ -227,11 +227,11 @@ namespace eCommLib
             int[] ip2 = IP2.Split('.').Select(p => Convert.ToInt32(p)).ToArray();
 
             if (ip1[0] != ip2[0])
-                return output = false;
+                return false;
             if (ip1[1] != ip2[1])
-                return output = false;
+                return false;
             if (ip1[2] != ip2[2])
-                return output = false;
+                return false;
 
             return output;
 

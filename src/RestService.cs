@@ -180,7 +180,6 @@ namespace eCommLib
             public static async Task<DeleteProductResponse> SubmitDeleteProduct(string ProductId)
             {
                 var request = new DeleteProductRequest();
-                var deleteProductResponse = new DeleteProductResponse();
 
                 request.ApiKey = Constants.ApiKey;
                 request.UserName = PubClass.UserName;
@@ -334,7 +333,6 @@ namespace eCommLib
             public static async Task<GetUpdateCategoryResponse> SubmitCategoryUpdate(int CatId, string jsonData)
             {
                 var request = new GetUpdateCategoryRequest();
-                var getUpdateProductSalePriceResponse = new GetUpdateCategoryResponse();
 
                 request.ApiKey = Constants.ApiKey;
                 request.UserName = PubClass.UserName;
@@ -361,7 +359,6 @@ namespace eCommLib
             public static async Task<AddCategoryResponse> SubmitAddCategory(string jsonData)
             {
                 var request = new AddCategoryRequest();
-                var addCategoryResponse = new AddCategoryResponse();
 
                 request.ApiKey = Constants.ApiKey;
                 request.UserName = PubClass.UserName;
@@ -408,7 +405,6 @@ namespace eCommLib
             public static async Task<DeleteCategoryResponse> SubmitDeleteCategory(string CatId)
             {
                 var request = new DeleteCategoryRequest();
-                var deleteCategoryResponse = new DeleteCategoryResponse();
 
                 request.ApiKey = Constants.ApiKey;
                 request.UserName = PubClass.UserName;
@@ -469,7 +465,6 @@ namespace eCommLib
             public static async Task<GetUpdateTagResponse> SubmitTagUpdate(int TagId, string jsonData)
             {
                 var request = new GetUpdateTagRequest();
-                var getUpdateTagSalePriceResponse = new GetUpdateTagResponse();
 
                 request.ApiKey = Constants.ApiKey;
                 request.UserName = PubClass.UserName;
@@ -496,7 +491,6 @@ namespace eCommLib
             public static async Task<AddTagResponse> SubmitAddTag(string jsonData)
             {
                 var request = new AddTagRequest();
-                var addTagResponse = new AddTagResponse();
 
                 request.ApiKey = Constants.ApiKey;
                 request.UserName = PubClass.UserName;
@@ -539,7 +533,6 @@ namespace eCommLib
             public static async Task<DeleteTagResponse> SubmitDeleteTag(string TagId)
             {
                 var request = new DeleteTagRequest();
-                var deleteTagResponse = new DeleteTagResponse();
 
                 request.ApiKey = Constants.ApiKey;
                 request.UserName = PubClass.UserName;
@@ -729,13 +722,11 @@ namespace eCommLib
         /// </summary>
         public static string BuildRequest(object request)
         {
-            var jsonstring = string.Empty;
             return JsonConvert.SerializeObject(request).Replace("&", "%26").Replace("+", "%2B").Replace("#", "%23");
         }
 
         public static string BuildAddProdRequest(AddProductRequest request)
         {
-            var jsonstring = string.Empty;
             return BuildRequest(request);
         }
 

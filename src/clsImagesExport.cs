@@ -175,7 +175,7 @@ namespace eCommLib
         {
             GZipStream zipStream = new GZipStream(new MemoryStream(Convert.FromBase64String(compressedString)), CompressionMode.Decompress);
             MemoryStream source = new MemoryStream();
-            zipStream.CopyTo((Stream)source);
+            zipStream.CopyTo(source);
             return byteArrayToImage(source.ToArray());
         }
 
@@ -183,8 +183,7 @@ namespace eCommLib
         {
             using (MemoryStream memstr = new MemoryStream(bytesArr))
             {
-                Image img = Image.FromStream(memstr);
-                return img;
+                return Image.FromStream(memstr);
             }
 
         }

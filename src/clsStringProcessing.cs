@@ -75,9 +75,7 @@ namespace eCommLib
             propertyItems.Add(propertyItem);
             
 
-            string JsonResult = GetJsonString(propertyItems);
-            
-            return JsonResult;
+            return GetJsonString(propertyItems);
         }
 
         public static string ReplaceSpecialChars(string toCleanUp)

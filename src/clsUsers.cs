@@ -26,7 +26,7 @@ namespace eCommLib
 
                     if (clsGeneral.EqualStrings(UserName, DBUserName, StringComparison.Ordinal))
                     {
-                        return Result = true;
+                        return true;
                     }
                 }
             }
@@ -110,7 +110,7 @@ namespace eCommLib
             
             using (FeroxeCommDataContext db = new FeroxeCommDataContext(connectionStringF))
             {
-                result = result = db.eCommUsers
+                result = db.eCommUsers
                                 .Select(U => new UsernameList
                                 {
                                     UserName = U.Name + " " + U.Surname,

@@ -1094,8 +1094,6 @@ namespace eCommLib.Classes
       using (var dbE = new eCommDataContext(connectionStringE))
       {
 
-        List<InvGTB> lstGroup = new List<InvGTB>();
-
         switch (gTBOption)
         {
           case GTBOption.InvGroup:
@@ -2287,8 +2285,6 @@ namespace eCommLib.Classes
     /// </summary>
     public static string GetProductGroupByWCId(string connectionStringE, int WCID)
     {
-      string prodGroup = string.Empty;
-
       eCommDataContext dbE = new eCommDataContext(connectionStringE);
 
       return dbE.Inventories.Where(x => x.WCId == WCID).Select(x => x.InvGroup).FirstOrDefault();
