@@ -225,13 +225,13 @@ namespace eCommLib
             {
                 var response = new AddImageResponse();
 
-                // 1) Get JWT from JWTAuth provider
+                // Get a JWT from the WordPress JWT plugin
                 var tokenResult = await clsJTWAuthenticate.GetTokenAsync(
                     Constants.JTWUser,
                     Constants.JTWPassword
                 );
 
-                // 2) Make sure we actually got a token and pull the raw JWT string
+                // Make sure we actually got a token and pull the raw JWT string
                 string jwtToken = null;
                 // On failure the message reads "code: message". With no Error object it is just ":
                 // ".
@@ -264,7 +264,7 @@ namespace eCommLib
                     return response;
                 }
 
-                // 3) Call your helper with the raw JWT string
+                // Upload with the raw JWT string
                 response.uploadResponse = await clsImageUpload.UploadProductImage(
                     jwtToken,
                     request
