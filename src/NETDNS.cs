@@ -206,8 +206,8 @@ namespace eCommLib
 
         public static string GetPortFromConnectionString(string ConnectionString)
         {
-            // Same layout as above, taking the text after the comma. The same example gives
-            // "1433". A segment without a comma throws.
+            // Takes the text after the comma in the first segment, so "Data Source=host,1433;..."
+            // gives "1433". A segment without a comma throws.
             return ConnectionString.Split(';')[0].Substring(12).Split(',')[1];
         }
 
