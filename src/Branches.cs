@@ -1303,8 +1303,8 @@ namespace eCommLib
 
     /// <summary>
     /// A second keyless, read-only view of dbo.BranchInventory. Compared with BranchInventoryOnly
-    /// it adds CreateDate and Discountinued and leaves out prices, Barcode-independent dates such
-    /// as LastReceivedDate and LastSellingDate, and IsAlias. Both types can be queried against the
+    /// it adds CreateDate and Discountinued and leaves out the prices, LastReceivedDate,
+    /// LastSellingDate and IsAlias. Both types can be queried against the
     /// same table, but neither can be submitted.
     /// </summary>
     [global::System.Data.Linq.Mapping.TableAttribute(Name = "dbo.BranchInventory")]

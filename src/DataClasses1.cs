@@ -1566,4 +1566,3 @@ namespace eCommLib
         }
     }
 }
-#pragma warning restore 1591

@@ -725,4 +725,3 @@ namespace eCommLib {
 		}
 	}
 }
-#pragma warning restore 1591

@@ -42,4 +42,3 @@ namespace eCommLib {
 		}
 	}
 }
-#pragma warning restore 1591
