@@ -166,9 +166,12 @@ namespace eCommLib
 
                     // Values are sent as parameters and written as given, not upper-cased like the
                     // links. Rows match by part number or barcode, so every item that shares the
-                    // barcode changes too. A null barcode matches nothing, because = NULL is never
-                    // true in SQL.
-                    BDB.ExecuteCommand(@"UPDATE Inventory SET InventoryGroup = {0}, InventoryType = {1}, InventoryCategory = {2}, LastActionDate = GETDATE(), MasterAction = 1 WHERE PartNumber = {3} OR Barcode = {4}", group, type, brand, itemCode,barcode);
+                    // barcode changes too. A null barcode matches nothing: LINQ to SQL refuses a null
+                    // argument, so then rows match by part number alone.
+                    if (barcode == null)
+                        BDB.ExecuteCommand(@"UPDATE Inventory SET InventoryGroup = {0}, InventoryType = {1}, InventoryCategory = {2}, LastActionDate = GETDATE(), MasterAction = 1 WHERE PartNumber = {3}", group, type, brand, itemCode);
+                    else
+                        BDB.ExecuteCommand(@"UPDATE Inventory SET InventoryGroup = {0}, InventoryType = {1}, InventoryCategory = {2}, LastActionDate = GETDATE(), MasterAction = 1 WHERE PartNumber = {3} OR Barcode = {4}", group, type, brand, itemCode,barcode);
                }
             }
             catch (Exception)

@@ -74,9 +74,13 @@ public class DatabaseJobTests
             b.SubmitChanges();
             b.ExecuteCommand("INSERT INTO Inventory (PartNumber, Barcode, InventoryGroup, MasterAction, LastActionDate) VALUES ({0}, {1}, 'OLD', 0, {2})", "P1", "111", new DateTime(2020, 1, 1));
             b.ExecuteCommand("INSERT INTO Inventory (PartNumber, Barcode, InventoryGroup, MasterAction, LastActionDate) VALUES ({0}, {1}, 'OLD', 0, {2})", "P2", "222", new DateTime(2020, 1, 1));
+            b.ExecuteCommand("INSERT INTO Inventory (PartNumber, Barcode, InventoryGroup, MasterAction, LastActionDate) VALUES ('P3', NULL, 'OLD', 0, '2020-01-01'), ('P4', NULL, 'OLD', 0, '2020-01-01'), ('P5', '', 'OLD', 0, '2020-01-01')");
         }
         clsBranchInfo.UpdateInvGTB(TestDb.B, "P1", " tools ", "Saws", "Acme", "222");
         clsBranchInfo.UpdateInvGTB(TestDb.B, "P1", "tools", "saws", "acme", "222");
+        // A null barcode: the item's row by part number alone, no row without a barcode; an unknown part number changes nothing.
+        clsBranchInfo.UpdateInvGTB(TestDb.B, "P3", "tools", "saws", "acme", null);
+        clsBranchInfo.UpdateInvGTB(TestDb.B, "P9", "tools", "saws", "acme", null);
         using (var b = new BranchDataContext(TestDb.B))
         {
             Assert.Equal(new[] { "InventoryCategory:Acme", "InventoryGroup:TOOLS", "InventoryType:Saws" },
@@ -84,8 +88,8 @@ public class DatabaseJobTests
             Assert.Equal("TOOLS/SAWS", b.CodeLinksGTBs.Select(l => l.InventoryGroup + "/" + l.InventoryType).Single());
             Assert.Equal("SAWS/ACME", b.CodeLinksTBBs.Select(l => l.InventoryType + "/" + l.InventoryBrand).Single());
             var rows = b.ExecuteQuery<InventoryBranch>("SELECT * FROM Inventory ORDER BY PartNumber").ToList();
-            Assert.All(rows, r => Assert.Equal("tools/saws/acme", r.InventoryGroup + "/" + r.InventoryType + "/" + r.InventoryCategory));
-            Assert.All(rows, r => Assert.True(r.MasterAction));
+            Assert.Equal(new[] { "P1 tools/saws/acme True", "P2 tools/saws/acme True", "P3 tools/saws/acme True", "P4 OLD// False", "P5 OLD// False" },
+                rows.Select(r => r.PartNumber + " " + r.InventoryGroup + "/" + r.InventoryType + "/" + r.InventoryCategory + " " + r.MasterAction));
         }
         // The group fits Codes (100) but not the branch Inventory's InventoryGroup (30): the error reaches the caller.
         Assert.ThrowsAny<Exception>(() => clsBranchInfo.UpdateInvGTB(TestDb.B, "P1", "GARDEN TOOLS AND OUTDOOR EQUIPMENT", "saws", "acme", "222"));
